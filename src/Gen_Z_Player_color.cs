@@ -1,0 +1,556 @@
+using UnityEngine;
+
+using System.Collections;
+
+using UnityEngine.SceneManagement;
+
+using UnityEngine.Analytics;
+
+using UnityEngine.UI;
+
+
+
+public class Gen_Z_Player_color : MonoBehaviour {
+
+
+
+
+
+	public RectTransform screenJoy;
+
+	public Text textInDistance;
+
+	public GameObject textInDistanceObj;
+
+	public GameObject SphereFX;
+
+	public Text textInDistance1;
+
+	public GameObject textInDistance1Obj;
+
+	public GameObject deadMenu;
+
+	public GameObject pauseMenu;
+
+	public GameObject HowGame;
+
+	public Button restartGame;
+
+	public Button mainMenu;
+
+	public Button mainMenu1;
+
+	public Button pauseGame;
+
+	public Button closeAds;
+
+	public Button startHowGame;
+
+	public GameObject AudioMusic_1;
+
+	public GameObject AudioMusic_2;
+
+	public GameObject AudioEffeCts;
+
+	public GameObject PlayerCam;
+
+	public GameObject AdsFon;
+
+	public GameObject Donation;
+
+	public Material matParticle;
+
+	public Material matGz;
+
+	public Material matGzLow;
+
+	public Texture2D cursorTexture;
+
+	public AudioClip[] music;
+
+
+
+	bool deadBl;
+
+	Rigidbody rbSprehe;
+
+	float posXPr;
+
+	float varF_001;
+
+	float varF_002;
+
+	int varI_in_13;
+
+	bool varB_1;
+
+	bool varB_2;
+
+	bool varB_5;
+
+	float rotateX;
+
+	float rotCof = 2f;
+
+	float varF_004 = 0.1f;
+
+	int localScore;
+
+	int globalScore;
+
+	bool startDvig;
+
+	AudioSource audioRandom;
+
+	AudioSource audioRandom2;
+
+	AudioSource audioFXcok;
+
+	float endAudioA;
+
+	bool trStartAudioR;
+
+	bool trStartAudioL;
+
+	bool trStartAudioRA;
+
+	bool trStartAudioRB;
+
+	float audioFXcokVL = 0.2f;
+
+	int advcount;
+
+	bool varB_6;
+
+	int jumpTwo;
+
+	int qtStart;
+
+	Material matGzA;
+
+	float resolution;
+
+	bool audchange;
+
+	Transform tr;
+
+	Transform tr1;
+
+	Color ranCol;
+
+	Color colorStart;
+
+	Color colorEnd;
+
+	float lerp = 0;
+
+
+
+	void Awake()
+	{
+		GlVAR.scoretemp = 0;
+		GlVAR.leveltemp = 0;
+		GlVAR.leveluptemp = 0;
+		GlVAR.masscube = 0;
+		GlVAR.podmenacuba = 0;
+		GlVAR.dobavitcuba = 0;
+		float bsp = (Screen.height / 1.6f);
+		PlayerCam.GetComponent<Camera> ().pixelRect = new Rect ((Screen.width - bsp)*0.5f, 0, bsp, Screen.height);
+		if (PlayerPrefs.GetInt ("GraphicsCh") == 0) {
+			PlayerCam.GetComponent<Camera> ().renderingPath = RenderingPath.Forward;
+			matGzA = new Material (matGz);
+			QualitySettings.antiAliasing = 2;
+			PlayerCam.GetComponent<Camera> ().allowMSAA = true;
+		} else {
+			PlayerCam.GetComponent<Camera> ().renderingPath = RenderingPath.VertexLit;
+			matGzA = new Material (matGzLow);
+			QualitySettings.antiAliasing = 0;
+			PlayerCam.GetComponent<Camera> ().allowMSAA = false;
+		}
+		Cursor.SetCursor(cursorTexture, Vector2.zero, CursorMode.Auto);
+
+	}
+
+
+
+	void Start ()
+	{
+		tr = GetComponent<Transform>();
+		tr1 = SphereFX.GetComponent<Transform>();
+		qtStart = PlayerPrefs.GetInt ("qtStart");
+		qtStart = qtStart + 1;
+		PlayerPrefs.SetInt ("qtStart", qtStart);
+
+		deadMenu.SetActive (false);
+		pauseMenu.SetActive (false);
+		textInDistanceObj.SetActive (true);
+		textInDistance1Obj.SetActive (false);
+		restartGame.GetComponent<Button> ().onClick.AddListener (() => StartGame ());
+		pauseGame.GetComponent<Button> ().onClick.AddListener (() => PauseGameStart ());
+		mainMenu.GetComponent<Button> ().onClick.AddListener (() => MainMENU ());
+		mainMenu1.GetComponent<Button> ().onClick.AddListener (() => MainMENU1 ());
+		closeAds.GetComponent<Button> ().onClick.AddListener (() => CloseAds ());
+		if (qtStart == 1) {
+			startHowGame.GetComponent<Button> ().onClick.AddListener (() => PauseGameStart ());
+		}
+		rbSprehe = GetComponent<Rigidbody> ();
+
+		if (SceneManager.GetActiveScene ().name == "main_color") {
+			posXPr = 10 / PlayerCam.GetComponent<Camera> ().pixelRect.width;
+			rbSprehe.constraints = RigidbodyConstraints.FreezeRotation;
+			globalScore = PlayerPrefs.GetInt ("GlobalScore");
+		} else {
+			posXPr = 0;
+			rbSprehe.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotation;
+			varB_6 = true;
+			globalScore = PlayerPrefs.GetInt ("GlobalScore2D");
+		}
+
+		audioRandom = AudioMusic_1.GetComponent<AudioSource> ();
+		audioRandom2 = AudioMusic_2.GetComponent<AudioSource> ();
+		audioFXcok = AudioEffeCts.GetComponent<AudioSource> ();
+
+		ranCol = Random.ColorHSV(0.0f, 1f, 0.4f, 0.4f, 0.6f, 0.6f);
+		RenderSettings.skybox.color = ranCol;
+		RenderSettings.fogColor = ranCol*0.5f;
+		matParticle.color = ranCol*0.65f;
+		matGzA.color = ranCol*0.65f;
+		SphereFX.GetComponent<Renderer> ().material = matGzA;
+
+		colorStart = Random.ColorHSV(0.0f, 1f, 0.4f, 0.4f, 0.6f, 0.6f);
+		colorEnd = Random.ColorHSV(0.0f, 1f, 0.4f, 0.4f, 0.6f, 0.6f);
+
+		if (PlayerPrefs.GetInt ("MusicOff") == 0) {
+			StartCoroutine (MusicRandom ());
+		}
+		
+		advcount = PlayerPrefs.GetInt ("AddCount");
+
+		if (qtStart == 1){
+			HowGame.SetActive (true);
+			Time.timeScale = 0;
+			if (PlayerPrefs.GetInt ("MusicOff") == 0) {
+				audioRandom.Pause();} 
+			if (PlayerPrefs.GetInt ("MusicOff") == 0) {
+				audioRandom2.Pause();}
+			if (PlayerPrefs.GetInt ("SoundOff") == 0) {
+				trStartAudioRB = true;}
+		}
+		float[] distances = new float[32];
+		distances [8] = 400;
+		PlayerCam.GetComponent<Camera> ().layerCullDistances = distances;
+	}
+
+	void StartGame(){
+		StartCoroutine (StartGameCor());
+	}
+
+	IEnumerator StartGameCor(){
+		if (PlayerPrefs.GetInt ("SoundOff") == 0) {
+			audioFXcok.clip = music [3];audioFXcok.pitch = 1;audioFXcok.panStereo = 0;audioFXcok.volume = audioFXcokVL; audioFXcok.Play ();
+			yield return new  WaitForSeconds (audioFXcok.clip.length);
+		}
+
+		if (advcount >= 10) {
+			PlayerPrefs.SetInt ("AddCount", 0);
+			audioFXcok.Stop ();
+			audioRandom.Stop ();
+			audioRandom2.Stop ();
+			AdsFon.SetActive (true);
+			Donation.SetActive (true);
+		}
+
+		while (Donation.activeSelf) {
+			yield return new WaitForSeconds (0.1f);
+		}
+		
+		if (!Donation.activeSelf) {
+			if (SceneManager.GetActiveScene ().name == "main_color") {
+				SceneManager.LoadScene ("main_color");
+			} else {
+				SceneManager.LoadScene ("main_color_2d");
+			}
+		}
+	}
+
+	void CloseAds(){
+		Donation.SetActive (false);
+	}
+
+	void MainMENU(){StartCoroutine (MainMENUCor());}
+	void MainMENU1(){
+		StartCoroutine (MainMENUCor());
+		rbSprehe.constraints = RigidbodyConstraints.FreezePosition;
+		Time.timeScale = 1;
+	}
+
+	IEnumerator MainMENUCor(){
+		if (PlayerPrefs.GetInt ("SoundOff") == 0) {
+			audioFXcok.clip = music [3];audioFXcok.pitch = 1;audioFXcok.panStereo = 0;audioFXcok.volume = audioFXcokVL; audioFXcok.Play ();
+			yield return new  WaitForSeconds (audioFXcok.clip.length+0.1f);
+		}
+
+		if (SceneManager.GetActiveScene ().name == "main_color") {
+			SceneManager.LoadScene ("menu_color");}
+		else {SceneManager.LoadScene ("menu_color_2d");}
+	}
+
+	 IEnumerator MusicRandom(){
+		audchange = false;
+		audioRandom.clip = music[Random.Range(5, 24)];
+		audioRandom.volume = 0;
+		audioRandom.Play();
+		trStartAudioRA = true;
+		yield return new  WaitForSeconds (audioRandom.clip.length - 3); 
+		while (!deadBl) {
+			trStartAudioL = false;
+			audchange = true;
+
+			audioRandom2.clip = music[Random.Range(5, 24)];
+			audioRandom2.Play();
+
+			yield return new  WaitForSeconds (audioRandom2.clip.length - 3); 
+			trStartAudioR = false;
+			audchange = false;
+
+			audioRandom.clip = music[Random.Range(5, 24)];
+			audioRandom.Play ();
+			yield return new  WaitForSeconds (audioRandom.clip.length - 3); 
+		}
+	}
+
+	void FixedUpdate () 
+	{
+		lerp = lerp+0.002f;
+		if (lerp > 1) {
+			lerp = 0;
+			colorStart = colorEnd;
+			colorEnd = Random.ColorHSV(0.0f, 1f, 0.4f, 0.4f, 0.6f, 0.6f);
+		}
+		ranCol = Color.Lerp(colorStart, colorEnd, lerp);
+		RenderSettings.skybox.color = ranCol;
+		RenderSettings.fogColor = ranCol*0.5f;
+		matParticle.color = ranCol*0.65f;
+		matGzA.color = ranCol*0.65f;
+
+		if (!deadBl && startDvig) {
+			rbSprehe.MovePosition(tr.position + tr.forward*varF_004);
+			tr1.Rotate(Vector3.right * rotCof);
+		}
+	}
+
+	void OnApplicationPause(bool pauseB)
+	{
+		if (pauseB && !deadBl) {
+			PauseGame();}
+	}
+
+	void PauseGame(){
+		pauseMenu.SetActive (true);
+		Time.timeScale = 0;
+		if (PlayerPrefs.GetInt ("MusicOff") == 0) {
+			audioRandom.Pause();} 
+		if (PlayerPrefs.GetInt ("MusicOff") == 0) {
+			audioRandom2.Pause();}
+		if (PlayerPrefs.GetInt ("SoundOff") == 0) {
+			trStartAudioRB = true;}
+	}
+
+	void PauseGameStart()
+	{
+		if (qtStart == 1) {
+			HowGame.SetActive (false);
+		}
+		pauseMenu.SetActive (false);
+		Time.timeScale = 1;
+		if (PlayerPrefs.GetInt ("MusicOff") == 0 && trStartAudioRA) {
+			if (!audchange) {
+				audioRandom.Play ();
+				trStartAudioR = false;}
+			if (audchange) {
+				audioRandom2.Play ();
+				trStartAudioL = false;}
+			audioRandom.volume = 0;
+			audioRandom2.volume = 0;
+		}
+		if (PlayerPrefs.GetInt ("SoundOff") == 0) {
+			trStartAudioRB = false;
+			audioFXcok.clip = music [3];audioFXcok.pitch = 1;audioFXcok.panStereo = 0;audioFXcok.volume = audioFXcokVL; audioFXcok.Play ();
+		}
+	}
+
+	void Update () 
+	{
+		if (!deadBl) {
+			rotateX = screenJoy.anchoredPosition.x * posXPr*22;
+			rotateX = Mathf.Clamp(rotateX, -64, 64);  
+			transform.localEulerAngles = new Vector3(0, rotateX, 0);
+
+			if (Input.GetMouseButtonDown (0) && !trStartAudioRB) {
+				if (!varB_6) {
+					varF_001 = Time.time;
+					if (varB_1 && varF_001 - varF_002 < 0.4f) {
+						varB_1 = false;
+						rbSprehe.AddForce (Vector3.up * 7.1f, ForceMode.Impulse);
+						if (PlayerPrefs.GetInt ("SoundOff") == 0) {
+							audioFXcok.Stop ();
+							audioFXcok.clip = music [2];
+							audioFXcok.pitch = Random.Range (0.85f, 1f);
+							audioFXcok.panStereo = Random.Range (-0.3f, 0.3f);
+							audioFXcok.volume = Random.Range (audioFXcokVL + 0.075f, audioFXcokVL + 0.12f) - audioFXcok.pitch * 0.005f;
+							if (!audioFXcok.isPlaying) {
+								audioFXcok.Play ();}
+						}
+					}
+					varF_002 = varF_001;
+				} else if (jumpTwo <= 1) {
+					jumpTwo++;
+					if (jumpTwo < 1) {
+						rbSprehe.AddForce (Vector3.up * 6.5f, ForceMode.Impulse);
+					} else {
+						rbSprehe.AddForce (Vector3.up * 7f, ForceMode.Impulse);
+					}
+					if (PlayerPrefs.GetInt ("SoundOff") == 0) {
+						audioFXcok.Stop ();
+						audioFXcok.clip = music [2];
+						audioFXcok.pitch = Random.Range (0.85f, 1f);
+						audioFXcok.panStereo = Random.Range (-0.3f, 0.3f);
+						audioFXcok.volume = Random.Range (audioFXcokVL + 0.075f, audioFXcokVL + 0.12f) - audioFXcok.pitch * 0.005f;
+						if (!audioFXcok.isPlaying) {
+							audioFXcok.Play ();}
+					}
+				}
+			}
+		}
+	}
+
+
+
+	void LateUpdate () 
+	{
+		if (Input.GetKeyDown (KeyCode.Escape)) {
+			PauseGame ();}
+
+		if (!deadBl) {
+
+			if (localScore > 0) {
+				startDvig = true;
+			}
+
+			if (varB_5) {
+				deadBl = true;
+				deadMenu.SetActive (true);
+				textInDistanceObj.SetActive (false);
+				textInDistance1Obj.SetActive (true);
+				if (localScore > globalScore) {
+					if (!varB_6) {
+						PlayerPrefs.SetInt ("GlobalScore", localScore);
+					} else {
+						PlayerPrefs.SetInt ("GlobalScore2D", localScore);
+					}
+				}
+				textInDistance1.text = "" + localScore.ToString ();
+				string stats = "Stats";
+				Analytics.CustomEvent (stats, new Vector3 (qtStart, localScore, 0f));
+				GlVAR.scoretemp = 0;
+				GlVAR.leveltemp = 0;
+				GlVAR.leveluptemp = 0;
+				GlVAR.masscube = 0;
+				rbSprehe.constraints = RigidbodyConstraints.FreezePosition;
+				if (PlayerPrefs.GetInt ("MusicOff") == 0) {
+					audioRandom.volume = 0.3f;
+					audioRandom.pitch = 0.5f;
+					audioRandom2.volume = 0.3f;
+					audioRandom2.pitch = 0.5f;
+				}
+				if (PlayerPrefs.GetInt ("SoundOff") == 0) {
+					audioFXcok.Stop ();
+					audioFXcok.clip = music [0];
+					audioFXcok.pitch = 1;
+					audioFXcok.panStereo = 0;
+					audioFXcok.volume = audioFXcokVL + 0.05f; 
+					audioFXcok.Play ();
+				}
+
+				advcount++;
+				PlayerPrefs.SetInt ("AddCount", advcount);
+			}
+
+			if (!trStartAudioR) {
+				if (audioRandom.volume < 0.35f) {
+					audioRandom.volume = audioRandom.volume + 0.003f;
+				} else {
+					trStartAudioR = true;
+				}
+			}
+			if (!trStartAudioL) {
+				if (audioRandom2.volume < 0.35f) {
+					audioRandom2.volume = audioRandom2.volume + 0.003f;
+				} else {
+					trStartAudioL = true;
+				}
+			}
+
+			localScore = GlVAR.scoretemp;
+				textInDistance.text = "" + localScore.ToString ();
+		}
+
+		if (resolution != Screen.height* Screen.width) {		
+			float bsp = (Screen.height / 1.6f);
+			PlayerCam.GetComponent<Camera> ().pixelRect = new Rect ((Screen.width - bsp)*0.5f, 0, bsp, Screen.height);
+			if(!varB_6){posXPr = 10 / PlayerCam.GetComponent<Camera> ().pixelRect.width;}
+			resolution = Screen.height* Screen.width;
+		}
+	}
+
+	void OnCollisionStay(Collision collision) {
+		varB_1 = true;
+	}
+
+	void OnCollisionEnter(Collision collision) {
+		varB_1 = true;
+		jumpTwo = 0;
+		rotCof = 4f;
+		if (!varB_6) {
+			varF_004 = 0.1f;
+		} else {
+			varF_004 = 0.12f;
+		}
+		if (PlayerPrefs.GetInt ("SoundOff") == 0) {
+			audioFXcok.Stop ();
+			if (GlVAR.podmenacuba == 1) {
+				audioFXcok.clip = music [4];
+			} else {
+				audioFXcok.clip = music [1];
+			}
+			audioFXcok.pitch = Random.Range (0.55f, 0.65f);
+			audioFXcok.panStereo = Random.Range (-0.5f, 0.5f);
+			audioFXcok.volume = Random.Range (audioFXcokVL - 0.05f, audioFXcokVL) - audioFXcok.pitch * 0.03f;
+			audioFXcok.Play ();
+		}
+	}
+
+	void OnCollisionExit(Collision collision) {
+		varB_1 = false;
+		rotCof = 2.5f;
+		if (!varB_6) {
+			varF_004 = 0.095f;
+		} else {
+			varF_004 = 0.1f;
+		}
+	}
+
+	void OnTriggerEnter(Collider other) 
+	{
+		if (other.tag == "platForm") 
+		{
+			varB_5 = true;
+		}
+
+
+	}
+
+
+
+
+}

@@ -1,0 +1,449 @@
+using UnityEngine;
+using System.Collections;
+using UnityStandardAssets.ImageEffects;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class Menu_Gen_Pl_wb : MonoBehaviour {
+
+
+    public GameObject SphereFX;
+    public Text maxScore;
+    public GameObject mainMenu, otherMenu, soundSetings;
+    public Button startGameX,otherX, blueGlass, bandW, randColor, gammplay3D, gammplay25D;
+    public Button soundOnOff, musicOnOff, soundSetingsButon, backX, backXSound, graphics;
+    public Text soundText, musicText, graphText;
+    public GameObject PlayerCam;
+    public GameObject AudioEffeCts;
+    public Material matParticle, matGz, matGzLow;
+    public Texture2D cursorTexture;
+    float audioFXcokVL = 0.2f;
+    public AudioClip music;
+    bool deadBl;
+    Rigidbody rbSprehe;
+    AudioSource audioMenu, audioFXcok;
+    Material matGzA;
+    float resolution;
+
+    void Awake()
+    {
+
+        float sizeRes = Screen.height/1.6f;
+        PlayerCam.GetComponent<Camera>().pixelRect = new Rect((Screen.width-sizeRes)/2, 0,sizeRes,Screen.height);
+
+        if (PlayerPrefs.GetInt("GraphicsCh") == 0)
+        {
+            PlayerCam.GetComponent<Camera>().renderingPath = RenderingPath.Forward;
+            matGzA = new Material(matGz);
+            QualitySettings.antiAliasing = 2;
+            PlayerCam.GetComponent<Camera>().allowMSAA = true;
+        }
+        
+        else
+        {
+            PlayerCam.GetComponent<Camera>().renderingPath = RenderingPath.VertexLit;
+            matGzA = new Material(matGzLow);
+            QualitySettings.antiAliasing = 0;
+            PlayerCam.GetComponent<Camera>().allowMSAA = false;
+        }
+
+        Cursor.SetCursor(cursorTexture, Vector2.zero, CursorMode.Auto);
+    }
+
+    void Start () {
+
+
+        if (SceneManager.GetActiveScene().name == "menu_wb")
+        {
+            maxScore.text = PlayerPrefs.GetInt("GlobalScore").ToString();
+        }
+        else
+        {
+            maxScore.text = PlayerPrefs.GetInt("GlobalScore2D").ToString();
+        }
+
+        rbSprehe = GetComponent<Rigidbody>();
+        GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
+
+        GlVAR.dobavitcuba = 0;
+
+
+        SphereFX.GetComponent<Renderer>().material = matGzA;
+
+        matParticle.color = matGzA.color * 0.7f;
+
+        startGameX.GetComponent<Button>().onClick.AddListener(StartGame);
+        otherX.GetComponent<Button>().onClick.AddListener(OtherMenu);
+        blueGlass.GetComponent<Button>().onClick.AddListener(BlueGlass);
+        bandW.GetComponent<Button>().onClick.AddListener(BandW);
+        randColor.GetComponent<Button>().onClick.AddListener(RandColor);
+        soundOnOff.GetComponent<Button>().onClick.AddListener(SoundOnOff);
+        musicOnOff.GetComponent<Button>().onClick.AddListener(MusicOnOff);
+        soundSetingsButon.GetComponent<Button>().onClick.AddListener(IntelProper);
+        backX.GetComponent<Button>().onClick.AddListener(MainMenu);
+        backXSound.GetComponent<Button>().onClick.AddListener(OtherMenu);
+
+        gammplay3D.GetComponent<Button>().onClick.AddListener(Gammplay3D);
+        gammplay25D.GetComponent<Button>().onClick.AddListener(Gammplay25D);
+
+        graphics.GetComponent<Button>().onClick.AddListener(GraphicsCh);
+
+
+        if (PlayerPrefs.GetInt("SoundOff") == 1)
+        {
+            soundText.text = "Sound Off";
+        }
+        else
+        {
+            soundText.text = "Sound On";
+        }
+        if (PlayerPrefs.GetInt("MusicOff") == 1)
+        {
+            musicText.text = "Music Off";
+        }
+        else
+        {
+            musicText.text = "Music On";
+        }
+
+        PlayerCam.GetComponent<NoiseAndGrain>().monochromeTiling = 50;
+
+        
+
+        SphereFX.GetComponent<Renderer>().material.color = new Color(0.28f, 0.28f, 0.28f, 1f);
+
+
+        audioMenu = GetComponent<AudioSource>();
+        audioFXcok = AudioEffeCts.GetComponent<AudioSource>();
+
+        if (PlayerPrefs.GetInt("GraphicsCh") == 0)
+        {
+            graphText.text = "Graphics: Low";
+        }
+        else
+        {
+            graphText.text = "Graphics: High";
+        }
+        float[] distances = new float[32];
+        distances[8] = 400;
+        PlayerCam.GetComponent<Camera>().layerCullDistances = distances;
+    }
+
+    void StartGame()
+    {
+        StartCoroutine(StartGameCor());
+    }
+    IEnumerator StartGameCor()
+    {
+        if (PlayerPrefs.GetInt("SoundOff") == 0)
+        {
+            audioFXcok.clip = music;
+            audioFXcok.pitch = 1f;
+            audioFXcok.panStereo = 0f;
+            audioFXcok.volume = audioFXcokVL;
+            audioFXcok.Play();
+
+            yield return new WaitForSeconds(audioFXcok.clip.length + 0.03f);
+        }
+        if (SceneManager.GetActiveScene().name == "menu_wb")
+        {
+            SceneManager.LoadScene("main_wb");
+
+        }
+        else
+        {
+            SceneManager.LoadScene("main_wb_2d");
+        }
+    }
+
+    void OtherMenu()
+    {
+        mainMenu.SetActive(false);
+        otherMenu.SetActive(true);
+        soundSetings.SetActive(false);
+
+        if (PlayerPrefs.GetInt("SoundOff") == 0)
+        {
+            audioFXcok.clip = music;
+            audioFXcok.pitch = 1f;
+            audioFXcok.panStereo = 0f;
+            audioFXcok.volume = audioFXcokVL;
+            audioFXcok.Play();
+        }
+    }
+
+    void MainMenu()
+    {
+
+        mainMenu.SetActive(true);
+        otherMenu.SetActive(false);
+        soundSetings.SetActive(false);
+
+        if (PlayerPrefs.GetInt("SoundOff") == 0)
+        {
+            audioFXcok.clip = music;
+            audioFXcok.pitch = 1f;
+            audioFXcok.panStereo = 0f;
+            audioFXcok.volume = audioFXcokVL;
+            audioFXcok.Play();
+        }
+    }
+
+  
+    void BlueGlass()
+    {
+        PlayerPrefs.SetInt("DesignLevel", 0);
+        StartCoroutine(BlueGlassCor());
+    }
+    IEnumerator BlueGlassCor()
+    {
+        if (PlayerPrefs.GetInt("SoundOff") == 0)
+        {
+            audioFXcok.clip = music;
+            audioFXcok.pitch = 1f;
+            audioFXcok.panStereo = 0f;
+            audioFXcok.volume = audioFXcokVL;
+            audioFXcok.Play();
+            yield return new WaitForSeconds(audioFXcok.clip.length+0.03f);
+        }
+        if (SceneManager.GetActiveScene().name == "menu_wb")
+        {
+            SceneManager.LoadScene("menu");
+        }
+        else
+        {
+            SceneManager.LoadScene("menu_2d");
+        }
+    }
+
+  void BandW()
+    {
+        PlayerPrefs.SetInt("DesignLevel", 1);
+        StartCoroutine(BandWCor());
+    }
+    IEnumerator BandWCor()
+    {
+        if (PlayerPrefs.GetInt("SoundOff") == 0)
+        {
+            audioFXcok.clip = music;
+            audioFXcok.pitch = 1f;
+            audioFXcok.panStereo = 0f;
+            audioFXcok.volume = audioFXcokVL;
+            audioFXcok.Play();
+            yield return new WaitForSeconds(audioFXcok.clip.length + 0.03f);
+        }
+        if (SceneManager.GetActiveScene().name == "menu_wb") { 
+        SceneManager.LoadScene("menu_wb");
+        }
+        else
+        {
+            SceneManager.LoadScene("menu_wb_2d");
+        }
+    }
+
+   void RandColor()
+    {
+        PlayerPrefs.SetInt("DesignLevel", 2);
+        StartCoroutine(RandColorCor());
+    }
+    IEnumerator RandColorCor()
+    {
+        if (PlayerPrefs.GetInt("SoundOff") == 0)
+        {
+            audioFXcok.clip = music;
+            audioFXcok.pitch = 1f;
+            audioFXcok.panStereo = 0f;
+            audioFXcok.volume = audioFXcokVL;
+            audioFXcok.Play();
+            yield return new WaitForSeconds(audioFXcok.clip.length + 0.03f);
+        }
+        if (SceneManager.GetActiveScene().name == "menu_wb")
+        {
+            SceneManager.LoadScene("menu_color");
+        }
+        else
+        {
+            SceneManager.LoadScene("menu_color_2d");
+        }
+    }
+
+    void Gammplay3D()
+    {
+        PlayerPrefs.SetInt("Gamplay325D", 0);
+        StartCoroutine(Gammplay3DCor());
+    }
+    IEnumerator Gammplay3DCor()
+    {
+        if (PlayerPrefs.GetInt("SoundOff") == 0)
+        {
+            audioFXcok.clip = music;
+            audioFXcok.pitch = 1f;
+            audioFXcok.panStereo = 0f;
+            audioFXcok.volume = audioFXcokVL;
+            audioFXcok.Play();
+            yield return new WaitForSeconds(audioFXcok.clip.length + 0.03f);
+        }
+
+        SceneManager.LoadScene("menu_wb");
+        
+    }
+
+
+    void Gammplay25D()
+    {
+        PlayerPrefs.SetInt("Gamplay325D", 1);
+        StartCoroutine(Gammplay25DCor());
+    }
+    IEnumerator Gammplay25DCor()
+    {
+        if (PlayerPrefs.GetInt("SoundOff") == 0)
+        {
+            audioFXcok.clip = music;
+            audioFXcok.pitch = 1f;
+            audioFXcok.panStereo = 0f;
+            audioFXcok.volume = audioFXcokVL;
+            audioFXcok.Play();
+            yield return new WaitForSeconds(audioFXcok.clip.length + 0.03f);
+        }
+        SceneManager.LoadScene("menu_wb_2d");
+
+    }
+
+
+    void GraphicsCh()
+    {
+
+        if(PlayerPrefs.GetInt("GraphicsCh")==0)
+        {
+            PlayerPrefs.SetInt("GraphicsCh", 1);
+        }
+        else
+        {
+            PlayerPrefs.SetInt("GraphicsCh", 0);
+        }
+
+        StartCoroutine(GraphicsChCor());
+    }
+    IEnumerator GraphicsChCor()
+    {
+        if (PlayerPrefs.GetInt("SoundOff") == 0)
+        {
+            audioFXcok.clip = music;
+            audioFXcok.pitch = 1f;
+            audioFXcok.panStereo = 0f;
+            audioFXcok.volume = audioFXcokVL;
+            audioFXcok.Play();
+            yield return new WaitForSeconds(audioFXcok.clip.length + 0.03f);
+        }
+        if (SceneManager.GetActiveScene().name == "menu_wb")
+        {
+            SceneManager.LoadScene("menu_wb");
+        }
+        else
+        {
+            SceneManager.LoadScene("menu_wb_2d");
+        }
+    }
+
+    void SoundOnOff()
+    {
+        if (PlayerPrefs.GetInt("SoundOff") == 0)
+        {
+            PlayerPrefs.SetInt("SoundOff", 1);
+            soundText.text = "Sound Off";
+        }
+        else
+        {
+            PlayerPrefs.SetInt("SoundOff", 0);
+            soundText.text = "Sound On";
+            audioFXcok.clip = music;
+            audioFXcok.pitch = 1f;
+            audioFXcok.panStereo = 0f;
+            audioFXcok.volume = audioFXcokVL;
+            audioFXcok.Play();
+        }
+    }
+    void MusicOnOff()
+    {
+        if (PlayerPrefs.GetInt("MusicOff") == 0)
+        {
+            PlayerPrefs.SetInt("MusicOff", 1);
+            musicText.text = "Music Off";
+
+        }
+        else
+        {
+            PlayerPrefs.SetInt("MusicOff", 0);
+            musicText.text = "Music On";
+
+        }
+        if (PlayerPrefs.GetInt("SoundOff") == 0)
+        {
+            audioFXcok.clip = music;
+            audioFXcok.pitch = 1f;
+            audioFXcok.panStereo = 0f;
+            audioFXcok.volume = audioFXcokVL;
+            audioFXcok.Play();
+        }
+    }
+
+    void IntelProper()
+    {
+        otherMenu.SetActive(false);
+        soundSetings.SetActive(true);
+        if (PlayerPrefs.GetInt("SoundOff") == 0)
+        {
+            audioFXcok.clip = music;
+            audioFXcok.pitch = 1f;
+            audioFXcok.panStereo = 0f;
+            audioFXcok.volume = audioFXcokVL;
+            audioFXcok.Play();
+        }
+    }
+	void FixedUpdate()
+    {
+        if (!deadBl)
+        {
+
+
+            rbSprehe.MovePosition(transform.position + transform.forward * 0.4f);
+            SphereFX.transform.Rotate(Vector3.right * 3.5f);
+
+        }
+
+    }
+
+    void LateUpdate()
+    {
+        if (PlayerPrefs.GetInt("MusicOff") == 0)
+        {
+            if (!audioMenu.isPlaying)
+            {
+                audioMenu.Play();
+            }
+        }
+        else if (PlayerPrefs.GetInt("MusicOff") == 1)
+        {
+            if (audioMenu.isPlaying)
+            {
+                audioMenu.Stop();
+                audioMenu.volume = 0;
+            }
+        }
+        if (audioMenu.volume < 0.3f && audioMenu.isPlaying)
+        {
+            audioMenu.volume += 0.003f;
+        }
+
+
+
+        if (resolution != (Screen.height * Screen.width))
+        {
+            float sizeRes = Screen.height / 1.6f;
+            PlayerCam.GetComponent<Camera>().pixelRect = new Rect((Screen.width - sizeRes) / 2, 0, sizeRes, Screen.height);
+
+            resolution = Screen.height * Screen.width;
+        }
+    }
+
+}
