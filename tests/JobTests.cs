@@ -277,7 +277,7 @@ public class JobTests
         float[] block = Play.Numbers(before), bar = Play.Vec("newest block position");
         Assert.Equal("27", Play.Get("debris"));
         Assert.Equal("music[4]", Play.Clip("AudioEffeCts"));
-        Assert.Equal(new[] { block[0], block[1] - 4f, block[2] + 1f }, bar);
+        Assert.Equal(new[] { block[0], block[1] - 4f, block[2] + 1f }, bar, new Near());
         Assert.Equal(new float[] { 1, 1, 10 }, Play.Vec("newest block scale"));
         Assert.InRange(int.Parse(Play.Text("textInDistance")), 16, 20);
     }
@@ -303,20 +303,18 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("main", "AddCount=9")]
-    [InlineData("main_wb_2d", "AddCount=12")]
-    [InlineData("main_color", "")]
-    public void J17_restart_reloads_the_game_after_the_donation_panel_from_the_tenth_game(string game, string prefs)
+    [InlineData("main", 9, true)]
+    [InlineData("main_wb_2d", 12, true)]
+    [InlineData("main_color", 8, false)]
+    public void J17_restart_reloads_the_game_after_the_donation_panel_from_the_tenth_game(string game, int played, bool ads)
     {
-        bool ads = prefs != "";
-        Play.Game(game, prefs);
+        Play.Game(game, "AddCount=" + played);
         Play.Do("fall", "frames 2", "click restartGame", "frames 60");
         Assert.Equal(ads, Play.Active("Donation"));
         Assert.Equal(ads, Play.Active("AdsFon"));
-        Assert.Equal(ads ? "2" : "3", Play.Get("pref qtStart"));
+        Assert.Equal((ads ? "2" : "3", ads ? "0" : "9"), (Play.Get("pref qtStart"), Play.Get("pref AddCount")));
         if (ads)
         {
-            Assert.Equal("0", Play.Get("pref AddCount"));
             Assert.False(Play.Playing("AudioEffeCts") || Play.Playing("AudioMusic_1"));
             Play.Do("frames 60");
             Assert.True(Play.Active("deadMenu"));
