@@ -19,7 +19,10 @@ public static class Program
         Start();
         string line;
         while ((line = Console.ReadLine()) != null)
+        {
+            Console.WriteLine("> " + line);
             Console.Write(Run(line));
+        }
     }
 
     public static void Start()
@@ -33,11 +36,10 @@ public static class Program
         Engine.RunFrame();
     }
 
-    // Carries out one command and returns what it prints, the echo first.
+    // Carries out one command and returns what it prints.
     public static string Run(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        string output = "> " + line + "\n";
         try
         {
             switch (words.FirstOrDefault())
@@ -45,82 +47,82 @@ public static class Program
                 case "frames":
                     for (int n = int.Parse(words[1]); n > 0; n--)
                         Engine.RunFrame();
-                    return output;
+                    return "";
                 case "fps":
                     Engine.frameLength = 1f / Number(words[1]);
-                    return output;
+                    return "";
                 case "click":
                     Button button = GameObject.Find(words[1])?.GetComponent<Button>();
                     if (button == null)
-                        return output + "no active button named " + words[1] + "\n";
+                        return "no active button named " + words[1] + "\n";
                     button.onClick.Invoke();
-                    return output;
+                    return "";
                 case "tap":
-                    return Press(KeyCode.Mouse0, output);
+                    return Press(KeyCode.Mouse0);
                 case "key" when words[1] == "escape":
-                    return Press(KeyCode.Escape, output);
+                    return Press(KeyCode.Escape);
                 case "joy":
                     RectTransform joystick = GameObject.Find("screenJoy")?.GetComponent<RectTransform>();
                     if (joystick == null)
-                        return output + "no active screenJoy\n";
+                        return "no active screenJoy\n";
                     joystick.anchoredPosition = new Vector2(Number(words[1]), 0f);
-                    return output;
+                    return "";
                 case "land":
-                    return Land(output);
+                    return Land();
                 case "fall":
-                    return Fall(output);
+                    return Fall();
                 case "apppause":
                 case "appresume":
                     Engine.SendToAll("OnApplicationPause", words[0] == "apppause");
-                    return output;
+                    return "";
                 case "screen":
                     Screen.SetResolution(int.Parse(words[1]), int.Parse(words[2]), Screen.fullScreen);
-                    return output;
+                    return "";
                 case "seed":
                     UnityEngine.Random.InitState(int.Parse(words[1]));
-                    return output;
+                    return "";
                 case "state":
-                    return output + State();
+                    return State();
             }
         }
         catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
         {
         }
-        return output + "unknown command: " + line + "\n";
+        return "unknown command: " + line + "\n";
     }
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
-    static string Press(KeyCode key, string output)
+    static string Press(KeyCode key)
     {
         Engine.Press(key);
         Engine.RunFrame();
-        return output;
+        return "";
     }
 
     static GameObject Player => GameObject.Find("PlayerBody");
 
     // Puts the player on top of the newest block, near its start, touching it.
-    static string Land(string output)
+    static string Land()
     {
         Cube_Gen_Cube block = Object.FindObjectsOfType<Cube_Gen_Cube>().LastOrDefault();
         if (block == null || Player == null)
-            return output + "no block to land on\n";
+            return "no block to land on\n";
         Transform t = block.transform;
         Player.transform.position = new Vector3(t.position.x, t.position.y + t.lossyScale.y / 2f + 0.49f, t.position.z - t.lossyScale.z / 2f + 0.5f);
-        return output;
+        return "";
     }
 
-    // Drops the player onto the platform nearest below it in z.
-    static string Fall(string output)
+    // Drops the player onto the platform under it: the one nearest to it in z.
+    static string Fall()
     {
         GameObject platform = Object.FindObjectsOfType<Collider>().Select(c => c.gameObject).Where(go => go.tag == "platForm")
             .OrderBy(go => Math.Abs(go.transform.position.z - Player.transform.position.z)).FirstOrDefault();
         if (platform == null)
-            return output + "no platform to fall on\n";
+            return "no platform to fall on\n";
         Transform t = platform.transform;
         Player.transform.position = new Vector3(t.position.x, t.position.y + t.lossyScale.y / 2f + 0.49f, Player.transform.position.z);
-        return output;
+        return "";
     }
 
     static string State()

@@ -39,7 +39,7 @@ static class Play
     public static Dictionary<string, string> State()
     {
         var state = new Dictionary<string, string>();
-        foreach (string line in Program.Run("state").Split('\n').Skip(1).Where(l => l.Contains(": ")))
+        foreach (string line in Program.Run("state").Split('\n').Where(l => l.Contains(": ")))
         {
             string label = line.Substring(0, line.IndexOf(": "));
             state[label] = state.TryGetValue(label, out string before) ? before + "; " + line.Substring(label.Length + 2) : line.Substring(label.Length + 2);
