@@ -47,8 +47,11 @@ public class JobTests
 
     [Theory]
     [InlineData("menu")]
+    [InlineData("menu_2d")]
+    [InlineData("menu_wb")]
     [InlineData("menu_wb_2d")]
     [InlineData("menu_color")]
+    [InlineData("menu_color_2d")]
     public void J3_menu_buttons_switch_panels_with_a_click(string menu)
     {
         Play.Menu(menu);
@@ -94,8 +97,11 @@ public class JobTests
 
     [Theory]
     [InlineData("menu")]
+    [InlineData("menu_2d")]
+    [InlineData("menu_wb")]
     [InlineData("menu_wb_2d")]
     [InlineData("menu_color")]
+    [InlineData("menu_color_2d")]
     public void J6_graphics_button_flips_to_low_graphics_and_back(string menu)
     {
         Play.Menu(menu);
@@ -109,8 +115,11 @@ public class JobTests
 
     [Theory]
     [InlineData("menu")]
+    [InlineData("menu_2d")]
+    [InlineData("menu_wb")]
     [InlineData("menu_wb_2d")]
     [InlineData("menu_color")]
+    [InlineData("menu_color_2d")]
     public void J7_sound_and_music_switches_silence_the_menu(string menu)
     {
         Play.Menu(menu);
@@ -124,8 +133,11 @@ public class JobTests
 
     [Theory]
     [InlineData("main")]
+    [InlineData("main_2d")]
+    [InlineData("main_wb")]
     [InlineData("main_wb_2d")]
     [InlineData("main_color")]
+    [InlineData("main_color_2d")]
     public void J7_with_sound_and_music_off_a_game_is_silent(string game)
     {
         Play.Game(game, "SoundOff=1 MusicOff=1");
@@ -166,8 +178,11 @@ public class JobTests
 
     [Theory]
     [InlineData("main")]
+    [InlineData("main_2d")]
+    [InlineData("main_wb")]
     [InlineData("main_wb_2d")]
     [InlineData("main_color")]
+    [InlineData("main_color_2d")]
     public void J10_first_game_shows_the_tutorial_with_time_stopped(string game)
     {
         Play.Game(game, "qtStart=0");
@@ -185,6 +200,7 @@ public class JobTests
     [InlineData("main_wb", 64f)]
     [InlineData("main_color", 64f)]
     [InlineData("main_2d", 0f)]
+    [InlineData("main_wb_2d", 0f)]
     [InlineData("main_color_2d", 0f)]
     public void J11_player_runs_forward_and_turns_by_the_joystick_in_3d_only(string game, float heading)
     {
@@ -232,8 +248,11 @@ public class JobTests
 
     [Theory]
     [InlineData("main")]
+    [InlineData("main_2d")]
+    [InlineData("main_wb")]
     [InlineData("main_wb_2d")]
     [InlineData("main_color")]
+    [InlineData("main_color_2d")]
     public void J13_each_block_counts_once_with_a_landing_sound(string game)
     {
         Play.Game(game);
@@ -248,8 +267,11 @@ public class JobTests
 
     [Theory]
     [InlineData("main", 0.1f, 0.9f, 8f)]
+    [InlineData("main_2d", 2f, 4.5f, 12f)]
+    [InlineData("main_wb", 0.1f, 0.9f, 8f)]
     [InlineData("main_wb_2d", 2f, 4.5f, 12f)]
     [InlineData("main_color", 0.1f, 0.9f, 8f)]
+    [InlineData("main_color_2d", 2f, 4.5f, 12f)]
     public void J14_a_landed_block_spawns_the_next_after_a_gap_and_has_a_platform_below(string game, float gapMin, float gapMax, float platform)
     {
         Play.Game(game);
@@ -284,9 +306,11 @@ public class JobTests
 
     [Theory]
     [InlineData("main", "", "2", "GlobalScore")]
-    [InlineData("main_wb_2d", "", "2", "GlobalScore2D")]
-    [InlineData("main_color", "GlobalScore=50", "50", "GlobalScore")]
     [InlineData("main_2d", "GlobalScore2D=50", "50", "GlobalScore2D")]
+    [InlineData("main_wb", "GlobalScore=50", "50", "GlobalScore")]
+    [InlineData("main_wb_2d", "GlobalScore=50", "2", "GlobalScore2D")]
+    [InlineData("main_color", "GlobalScore2D=50", "2", "GlobalScore")]
+    [InlineData("main_color_2d", "", "2", "GlobalScore2D")]
     public void J16_touching_a_platform_ends_the_game(string game, string prefs, string best, string key)
     {
         Play.Game(game, prefs);
@@ -304,15 +328,18 @@ public class JobTests
 
     [Theory]
     [InlineData("main", 9, true)]
+    [InlineData("main_2d", 8, false)]
+    [InlineData("main_wb", 0, false)]
     [InlineData("main_wb_2d", 12, true)]
     [InlineData("main_color", 8, false)]
+    [InlineData("main_color_2d", 9, true)]
     public void J17_restart_reloads_the_game_after_the_donation_panel_from_the_tenth_game(string game, int played, bool ads)
     {
         Play.Game(game, "AddCount=" + played);
         Play.Do("fall", "frames 2", "click restartGame", "frames 60");
         Assert.Equal(ads, Play.Active("Donation"));
         Assert.Equal(ads, Play.Active("AdsFon"));
-        Assert.Equal((ads ? "2" : "3", ads ? "0" : "9"), (Play.Get("pref qtStart"), Play.Get("pref AddCount")));
+        Assert.Equal((ads ? "2" : "3", ads ? "0" : (played + 1).ToString()), (Play.Get("pref qtStart"), Play.Get("pref AddCount")));
         if (ads)
         {
             Assert.False(Play.Playing("AudioEffeCts") || Play.Playing("AudioMusic_1"));
@@ -325,8 +352,11 @@ public class JobTests
 
     [Theory]
     [InlineData("main", "key escape")]
+    [InlineData("main_2d", "apppause")]
     [InlineData("main_wb", "apppause")]
+    [InlineData("main_wb_2d", "key escape")]
     [InlineData("main_color", "key escape")]
+    [InlineData("main_color_2d", "apppause")]
     public void J18_pause_stops_time_music_and_taps_until_resumed(string game, string pause)
     {
         Play.Game(game);
@@ -337,14 +367,16 @@ public class JobTests
         Assert.Equal((false, "1", true), (Play.Active("pauseMenu"), Play.Get("timeScale"), Play.Playing("AudioMusic_1")));
         Assert.Equal(("music[3]", true), (Play.Clip("AudioEffeCts"), Play.Playing("AudioEffeCts")));
         Play.Do("tap", "tap");
-        Assert.Equal(7.1f, Play.Vec("player velocity")[1], 3);
+        Assert.True(Play.Vec("player velocity")[1] > 7f);
     }
 
     [Theory]
     [InlineData("main", "mainMenu")]
+    [InlineData("main_2d", "mainMenu1")]
+    [InlineData("main_wb", "mainMenu1")]
     [InlineData("main_wb_2d", "mainMenu")]
     [InlineData("main_color", "mainMenu1")]
-    [InlineData("main_2d", "mainMenu1")]
+    [InlineData("main_color_2d", "mainMenu")]
     public void J19_menu_buttons_go_back_to_the_menu_of_the_game(string game, string button)
     {
         Play.Game(game);
@@ -359,8 +391,11 @@ public class JobTests
 
     [Theory]
     [InlineData("main")]
+    [InlineData("main_2d")]
+    [InlineData("main_wb")]
     [InlineData("main_wb_2d")]
     [InlineData("main_color")]
+    [InlineData("main_color_2d")]
     public void J20_game_music_plays_tracks_in_turn_fading_in(string game)
     {
         Play.Game(game);

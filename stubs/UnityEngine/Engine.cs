@@ -19,7 +19,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(GameObject target, double due)> destroys = new List<(GameObject, double)>();
-        static readonly Dictionary<(Collider, Collider), bool> contacts = new Dictionary<(Collider, Collider), bool>();
+        static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
         static readonly HashSet<Renderer> seen = new HashSet<Renderer>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
@@ -236,13 +236,11 @@ namespace UnityEngine
                         now.Add((a, b));
                 }
             foreach (var pair in now)
-                Touch(pair, contacts.ContainsKey(pair) ? "Stay" : "Enter");
-            foreach (var pair in contacts.Keys.Where(p => !now.Contains(p)).ToList())
+                Touch(pair, contacts.Contains(pair) ? "Stay" : "Enter");
+            foreach (var pair in contacts.Where(p => !now.Contains(p)).ToList())
                 if (pair.Item1.gameObject.running && pair.Item2.gameObject.running)
                     Touch(pair, "Exit");
-            contacts.Clear();
-            foreach (var pair in now)
-                contacts[pair] = true;
+            contacts = now;
         }
 
         static void Touch((Collider a, Collider b) pair, string phase)

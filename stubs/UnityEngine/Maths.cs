@@ -188,7 +188,7 @@ namespace UnityEngine
         // The float form takes both ends, in either order.
         public static float Range(float min, float max) => min + (max - min) * value;
 
-        public static float value => generator.NextInt64(0, (1 << 24) + 1) / (float)(1 << 24);
+        static float value => generator.NextInt64(0, (1 << 24) + 1) / (float)(1 << 24);
 
         public static Color ColorHSV(float hueMin, float hueMax, float saturationMin, float saturationMax, float valueMin, float valueMax)
             => ColorHSV(hueMin, hueMax, saturationMin, saturationMax, valueMin, valueMax, 1f, 1f);

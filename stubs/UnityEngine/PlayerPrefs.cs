@@ -29,7 +29,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save() => File.WriteAllLines(file, Values.OrderBy(p => p.Key).Select(p => p.Key + "=" + p.Value));
+        static void Save() => File.WriteAllLines(file, Values.OrderBy(p => p.Key).Select(p => p.Key + "=" + p.Value));
 
         // Every key with its value, for the example's state.
         public static IEnumerable<KeyValuePair<string, int>> All => Values.OrderBy(p => p.Key);

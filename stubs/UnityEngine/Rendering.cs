@@ -57,7 +57,7 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
-    public enum RenderingPath { VertexLit = 0, Forward = 1, DeferredShading = 3 }
+    public enum RenderingPath { VertexLit = 0, Forward = 1 }
 
     public class Camera : Behaviour
     {
