@@ -4,6 +4,9 @@ using Xunit;
 
 public class JobTests
 {
+    public static TheoryData<string> Menus => new TheoryData<string> { "menu", "menu_2d", "menu_wb", "menu_wb_2d", "menu_color", "menu_color_2d" };
+    public static TheoryData<string> Games => new TheoryData<string> { "main", "main_2d", "main_wb", "main_wb_2d", "main_color", "main_color_2d" };
+
     [Theory]
     [InlineData(0, 0, "menu")]
     [InlineData(1, 0, "menu_wb")]
@@ -46,12 +49,7 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("menu")]
-    [InlineData("menu_2d")]
-    [InlineData("menu_wb")]
-    [InlineData("menu_wb_2d")]
-    [InlineData("menu_color")]
-    [InlineData("menu_color_2d")]
+    [MemberData(nameof(Menus))]
     public void J3_menu_buttons_switch_panels_with_a_click(string menu)
     {
         Play.Menu(menu);
@@ -96,12 +94,7 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("menu")]
-    [InlineData("menu_2d")]
-    [InlineData("menu_wb")]
-    [InlineData("menu_wb_2d")]
-    [InlineData("menu_color")]
-    [InlineData("menu_color_2d")]
+    [MemberData(nameof(Menus))]
     public void J6_graphics_button_flips_to_low_graphics_and_back(string menu)
     {
         Play.Menu(menu);
@@ -114,12 +107,7 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("menu")]
-    [InlineData("menu_2d")]
-    [InlineData("menu_wb")]
-    [InlineData("menu_wb_2d")]
-    [InlineData("menu_color")]
-    [InlineData("menu_color_2d")]
+    [MemberData(nameof(Menus))]
     public void J7_sound_and_music_switches_silence_the_menu(string menu)
     {
         Play.Menu(menu);
@@ -132,12 +120,7 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("main")]
-    [InlineData("main_2d")]
-    [InlineData("main_wb")]
-    [InlineData("main_wb_2d")]
-    [InlineData("main_color")]
-    [InlineData("main_color_2d")]
+    [MemberData(nameof(Games))]
     public void J7_with_sound_and_music_off_a_game_is_silent(string game)
     {
         Play.Game(game, "SoundOff=1 MusicOff=1");
@@ -161,12 +144,7 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("main")]
-    [InlineData("main_2d")]
-    [InlineData("main_wb")]
-    [InlineData("main_wb_2d")]
-    [InlineData("main_color")]
-    [InlineData("main_color_2d")]
+    [MemberData(nameof(Games))]
     public void J9_start_button_clicks_and_opens_the_game(string game)
     {
         Play.Menu(game.Replace("main", "menu"));
@@ -177,12 +155,7 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("main")]
-    [InlineData("main_2d")]
-    [InlineData("main_wb")]
-    [InlineData("main_wb_2d")]
-    [InlineData("main_color")]
-    [InlineData("main_color_2d")]
+    [MemberData(nameof(Games))]
     public void J10_first_game_shows_the_tutorial_with_time_stopped(string game)
     {
         Play.Game(game, "qtStart=0");
@@ -247,12 +220,7 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("main")]
-    [InlineData("main_2d")]
-    [InlineData("main_wb")]
-    [InlineData("main_wb_2d")]
-    [InlineData("main_color")]
-    [InlineData("main_color_2d")]
+    [MemberData(nameof(Games))]
     public void J13_each_block_counts_once_with_a_landing_sound(string game)
     {
         Play.Game(game);
@@ -390,12 +358,7 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("main")]
-    [InlineData("main_2d")]
-    [InlineData("main_wb")]
-    [InlineData("main_wb_2d")]
-    [InlineData("main_color")]
-    [InlineData("main_color_2d")]
+    [MemberData(nameof(Games))]
     public void J20_game_music_plays_tracks_in_turn_fading_in(string game)
     {
         Play.Game(game);
