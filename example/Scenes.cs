@@ -14,7 +14,7 @@ public static class Scenes
     // Panels that the scenes start with hidden; the scripts show them.
     static readonly HashSet<string> hidden = new HashSet<string> { "HowGame", "AdsFon", "Donation", "otherMenu", "soundSetings" };
 
-    public static GameObject player;
+    static GameObject player;
 
     public static void Build(Scene scene, LoadSceneMode mode)
     {

@@ -188,6 +188,10 @@ public class JobTests
         Assert.NotEqual(roll, Play.Get("sphere rotation"));
         Play.Do("joy -300", "frames 1");
         Assert.Equal((360f - heading) % 360f, Play.Num("player heading"), 2);
+        Play.Do("joy 10", "frames 1");
+        Assert.Equal(heading / 64f * 4.889f, Play.Num("player heading"), 2);
+        Play.Do("screen 1280 1440", "frames 2");
+        Assert.Equal(heading / 64f * 2.444f, Play.Num("player heading"), 2);
     }
 
     [Theory]

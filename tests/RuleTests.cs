@@ -69,6 +69,36 @@ public class RuleTests
     }
 
     [Fact]
+    public void Blocks_get_chunks_past_score_three_and_edge_chunks_from_the_first_level_up()
+    {
+        List<Landing> chain = Chain("main", 2, 70);
+        foreach (Landing l in chain.Where(l => !l.Shattered))
+        {
+            int chunks = int.Parse(l.After["newest block chunks"]);
+            if (l.Score + 1 <= 3)
+                Assert.Equal(0, chunks);
+            else if (l.NextLevelUp == 0)
+                Assert.InRange(chunks, 0, 2);
+            else if (l.NextSize[0] < 1.1f)
+                Assert.InRange(chunks, 4, 8);
+        }
+        Assert.Contains(chain, l => l.NextLevelUp == 1 && l.NextSize[0] < 1.1f);
+    }
+
+    [Theory]
+    [InlineData("main", 0.8f, 1.05f, 0.8f, 1.05f)]
+    [InlineData("main_wb_2d", 0.17f, 0.22f, 0.8f, 0.85f)]
+    [InlineData("main_color_2d", 0.18f, 0.3f, 0.75f, 0.85f)]
+    public void Blocks_are_tinted_by_the_design(string game, float low, float high, float alphaLow, float alphaHigh)
+    {
+        Play.Game(game);
+        Play.Do("land", "frames 2");
+        float[] colour = Play.Vec("newest block colour");
+        Assert.All(colour.Take(3), c => Assert.InRange(c, low - 0.001f, high + 0.001f));
+        Assert.InRange(colour[3], alphaLow - 0.001f, alphaHigh + 0.001f);
+    }
+
+    [Fact]
     public void Each_landing_carries_mass_to_the_next_block_and_each_band_starts_from_zero()
     {
         List<Landing> chain = Chain("main", 2, 70);
