@@ -14,7 +14,7 @@ namespace UnityEngine
         public const float fixedDeltaTime = 0.02f;
 
         // How long a frame lasts, in seconds of real time; the example sets it.
-        public static float frameLength = 1f / 60f;
+        public static float frameLength;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -25,8 +25,10 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         static int nextId, frame;
         internal static double time, fixedTime, realTime;
-        internal static float timeScale = 1f;
+        internal static float timeScale;
         internal static string sceneToLoad;
+
+        static Engine() => Reset();
 
         // A fresh engine, as at the start of a run: no objects, no time gone, the screen as it starts.
         public static void Reset()

@@ -67,10 +67,11 @@ namespace UnityEngine
         public float[] layerCullDistances = new float[32];
     }
 
+    // Its size at the start is set by Engine.Reset.
     public static class Screen
     {
-        public static int width = 1280, height = 720;
-        public static bool fullScreen = true;
+        public static int width, height;
+        public static bool fullScreen;
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
@@ -93,9 +94,10 @@ namespace UnityEngine
         public static int antiAliasing;
     }
 
+    // Set at the start by Engine.Reset.
     public static class RenderSettings
     {
-        public static Material skybox = new Material();
-        public static Color fogColor = new Color(0.5f, 0.5f, 0.5f);
+        public static Material skybox;
+        public static Color fogColor;
     }
 }
