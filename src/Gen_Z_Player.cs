@@ -528,7 +528,7 @@ public class Gen_Z_Player : MonoBehaviour {
 
     private void LateUpdate()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && !deadBl)
         {
             PauseGame();
         }

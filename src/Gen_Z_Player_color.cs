@@ -428,7 +428,7 @@ public class Gen_Z_Player_color : MonoBehaviour {
 
 	void LateUpdate () 
 	{
-		if (Input.GetKeyDown (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape) && !deadBl) {
 			PauseGame ();}
 
 		if (!deadBl) {

@@ -372,7 +372,7 @@ public class Gen_Z_Player_wb : MonoBehaviour
 
 	private void LateUpdate()
 	{
-		if (Input.GetKeyDown (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape) && !deadBl) {
 			PauseGame ();
 		}
 

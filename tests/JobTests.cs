@@ -308,7 +308,7 @@ public class JobTests
     public void J17_restart_reloads_the_game_after_the_donation_panel_from_the_tenth_game(string game, int played, bool ads)
     {
         Play.Game(game, "AddCount=" + played);
-        Play.Do("fall", "frames 2", "click restartGame", "frames 60");
+        Play.Do("fall", "frames 2", "key escape", "click restartGame", "frames 60");
         Assert.Equal(ads, Play.Active("Donation"));
         Assert.Equal(ads, Play.Active("AdsFon"));
         Assert.Equal((ads ? "2" : "3", ads ? "0" : (played + 1).ToString()), (Play.Get("pref qtStart"), Play.Get("pref AddCount")));
