@@ -71,9 +71,9 @@ public class Gen_Z_In_3 : MonoBehaviour
         CombineInstance[] ga = new CombineInstance[lsa1];
         for (int lst = 0; lst < lsa1; lst++)
         {
-            if (cada[lst].mesh != null)
+            if (cada[lst].sharedMesh != null)
             {
-                ga[lst].mesh = new Mesh();
+                ga[lst].mesh = cada[lst].sharedMesh;
             }
             ga[lst].mesh = cada[lst].sharedMesh;
             ga[lst].transform = gaya * cada[lst].transform.localToWorldMatrix;
