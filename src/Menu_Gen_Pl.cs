@@ -113,9 +113,9 @@ public class Menu_Gen_Pl : MonoBehaviour {
 		audioMenu = GetComponent<AudioSource>();
 		audioFXcok = AudioEffeCts.GetComponent<AudioSource>();
 		if (PlayerPrefs.GetInt ("GraphicsCh") == 0) {
-			graphText.text = "Graphics: Low";
-		} else {
 			graphText.text = "Graphics: High";
+		} else {
+			graphText.text = "Graphics: Low";
 		}
 		float[] distances = new float[32];
 		distances[8] = 400;

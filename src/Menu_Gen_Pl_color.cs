@@ -156,9 +156,9 @@ public class Menu_Gen_Pl_color : MonoBehaviour {
 		audioFXcok = AudioEffeCts.GetComponent<AudioSource> ();
 
 		if (PlayerPrefs.GetInt("GraphicsCh") == 0) {
-			graphText.text = "Graphics: Low";
-		} else {
 			graphText.text = "Graphics: High";
+		} else {
+			graphText.text = "Graphics: Low";
 		}
 		 
 

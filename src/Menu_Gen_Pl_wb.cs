@@ -118,11 +118,11 @@ public class Menu_Gen_Pl_wb : MonoBehaviour {
 
         if (PlayerPrefs.GetInt("GraphicsCh") == 0)
         {
-            graphText.text = "Graphics: Low";
+            graphText.text = "Graphics: High";
         }
         else
         {
-            graphText.text = "Graphics: High";
+            graphText.text = "Graphics: Low";
         }
         float[] distances = new float[32];
         distances[8] = 400;

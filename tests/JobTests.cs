@@ -32,7 +32,7 @@ public class JobTests
     {
         Play.Menu(menu, "GlobalScore=7 GlobalScore2D=3 SoundOff=1");
         Assert.Equal(best, Play.Text("maxScore"));
-        Assert.Equal(new[] { "Sound Off", "Music On", "Graphics: Low" }, new[] { "soundText", "musicText", "graphText" }.Select(Play.Text));
+        Assert.Equal(new[] { "Sound Off", "Music On", "Graphics: High" }, new[] { "soundText", "musicText", "graphText" }.Select(Play.Text));
         Assert.Equal(new float[] { 415, 0, 450, 720 }, Play.Vec("camera rect"));
         Assert.Equal("matGz", Play.Get("sphere material").Split(' ')[0]);
         Assert.Equal("Forward", Play.Get("camera rendering path"));
@@ -99,7 +99,7 @@ public class JobTests
     {
         Play.Menu(menu);
         Play.Do("click graphics", "frames 30");
-        Assert.Equal((menu, "1", "Graphics: High"), (Play.Get("scene"), Play.Get("pref GraphicsCh"), Play.Text("graphText")));
+        Assert.Equal((menu, "1", "Graphics: Low"), (Play.Get("scene"), Play.Get("pref GraphicsCh"), Play.Text("graphText")));
         Assert.Equal("matGzLow", Play.Get("sphere material").Split(' ')[0]);
         Assert.Equal(("VertexLit", "False", "0"), (Play.Get("camera rendering path"), Play.Get("camera msaa"), Play.Get("anti-aliasing")));
         Play.Do("click graphics", "frames 30");
