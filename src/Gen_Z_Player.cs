@@ -498,7 +498,7 @@ public class Gen_Z_Player : MonoBehaviour {
                     if (jumpTwo <= 1)
                     {
                         jumpTwo += 1;
-                        if (jumpTwo < 1)
+                        if (jumpTwo == 1)
                         {
                             rbSprehe.AddForce(Vector3.up * 6.5f, ForceMode.Impulse);
                         }

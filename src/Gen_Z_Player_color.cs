@@ -405,7 +405,7 @@ public class Gen_Z_Player_color : MonoBehaviour {
 					varF_002 = varF_001;
 				} else if (jumpTwo <= 1) {
 					jumpTwo++;
-					if (jumpTwo < 1) {
+					if (jumpTwo == 1) {
 						rbSprehe.AddForce (Vector3.up * 6.5f, ForceMode.Impulse);
 					} else {
 						rbSprehe.AddForce (Vector3.up * 7f, ForceMode.Impulse);

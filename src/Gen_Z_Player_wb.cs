@@ -349,7 +349,7 @@ public class Gen_Z_Player_wb : MonoBehaviour
                 {
 					if (jumpTwo <= 1) {
 						jumpTwo++;
-						if (jumpTwo < 1) {
+						if (jumpTwo == 1) {
 							rbSprehe.AddForce(Vector3.up * 6.5f, ForceMode.VelocityChange);
 						} else {
 							rbSprehe.AddForce(Vector3.up * (7f), ForceMode.VelocityChange);

@@ -218,9 +218,9 @@ public class JobTests
     {
         Play.Game(game);
         Play.Do("tap", "tap", "tap");
-        Assert.Equal(14f, Play.Vec("player velocity")[1], 3);
+        Assert.Equal(13.5f, Play.Vec("player velocity")[1], 3);
         Play.Do("land", "frames 2", "tap");
-        Assert.Equal(21f, Play.Vec("player velocity")[1], 3);
+        Assert.Equal(20f, Play.Vec("player velocity")[1], 3);
     }
 
     [Theory]
