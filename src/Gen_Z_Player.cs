@@ -230,10 +230,7 @@ public class Gen_Z_Player : MonoBehaviour {
                 audioRandom2.Pause(); 
             }
 
-            if (PlayerPrefs.GetInt("SoundOff") == 0)
-            {
-                trStartAudioRB = true;
-            }
+            trStartAudioRB = true;
 
          
         }
@@ -409,10 +406,7 @@ public class Gen_Z_Player : MonoBehaviour {
         {
             audioRandom2.Pause(); 
         }
-        if (PlayerPrefs.GetInt("SoundOff") == 0)
-        {
-            trStartAudioRB = true;
-        }
+        trStartAudioRB = true;
     }
 
 
@@ -444,9 +438,9 @@ public class Gen_Z_Player : MonoBehaviour {
             audioRandom.volume = 0;
             audioRandom2.volume = 0;
         }
+        trStartAudioRB = false;
         if (PlayerPrefs.GetInt("SoundOff") == 0)
         {
-            trStartAudioRB = false;
             audioFXcok.clip = music[3];
             audioFXcok.pitch = 1f;
             audioFXcok.panStereo = 0f;

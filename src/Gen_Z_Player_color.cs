@@ -233,8 +233,7 @@ public class Gen_Z_Player_color : MonoBehaviour {
 				audioRandom.Pause();} 
 			if (PlayerPrefs.GetInt ("MusicOff") == 0) {
 				audioRandom2.Pause();}
-			if (PlayerPrefs.GetInt ("SoundOff") == 0) {
-				trStartAudioRB = true;}
+			trStartAudioRB = true;
 		}
 		float[] distances = new float[32];
 		distances [8] = 400;
@@ -352,8 +351,7 @@ public class Gen_Z_Player_color : MonoBehaviour {
 			audioRandom.Pause();} 
 		if (PlayerPrefs.GetInt ("MusicOff") == 0) {
 			audioRandom2.Pause();}
-		if (PlayerPrefs.GetInt ("SoundOff") == 0) {
-			trStartAudioRB = true;}
+		trStartAudioRB = true;
 	}
 
 	void PauseGameStart()
@@ -373,8 +371,8 @@ public class Gen_Z_Player_color : MonoBehaviour {
 			audioRandom.volume = 0;
 			audioRandom2.volume = 0;
 		}
+		trStartAudioRB = false;
 		if (PlayerPrefs.GetInt ("SoundOff") == 0) {
-			trStartAudioRB = false;
 			audioFXcok.clip = music [3];audioFXcok.pitch = 1;audioFXcok.panStereo = 0;audioFXcok.volume = audioFXcokVL; audioFXcok.Play ();
 		}
 	}

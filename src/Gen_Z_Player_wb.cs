@@ -151,9 +151,7 @@ public class Gen_Z_Player_wb : MonoBehaviour
 			if (PlayerPrefs.GetInt ("MusicOff") == 0) {
 				audioRandom2.Pause ();
 			}
-			if (PlayerPrefs.GetInt ("SoundOff") == 0) {
-				trStartAudioRB = true;
-			}
+			trStartAudioRB = true;
 		}
 
 		float[] distances = new float[32];
@@ -281,9 +279,7 @@ public class Gen_Z_Player_wb : MonoBehaviour
 		if (PlayerPrefs.GetInt ("MusicOff") == 0) {
 			audioRandom2.Pause ();
 		}
-		if (PlayerPrefs.GetInt ("SoundOff") == 0) {
-			trStartAudioRB = true;
-		}
+		trStartAudioRB = true;
 	}
 
 	private void PauseGameStart()
@@ -305,8 +301,8 @@ public class Gen_Z_Player_wb : MonoBehaviour
 			audioRandom.volume = 0f;
 			audioRandom2.volume = 0f;
 		}
+		trStartAudioRB = false;
 		if (PlayerPrefs.GetInt ("SoundOff") == 0) {
-			trStartAudioRB = false;
 			audioFXcok.clip = music[3];
 			audioFXcok.pitch = 1f;
 			audioFXcok.panStereo = 0;
