@@ -79,10 +79,10 @@ public class Cube_Gen_Cube : MonoBehaviour {
         {
             // The renderer still holds the prefab's material here, so the tint scales the prefab
             // colour. Wide blocks (x above 1.1) get a fixed 0.9 factor instead of a random one.
-            matGzA.color = GetComponent<Renderer>().material.color * Random.Range(0.8f, 1.05f);
+            matGzA.color = GetComponent<Renderer>().sharedMaterial.color * Random.Range(0.8f, 1.05f);
             if (transform.localScale.x > 1.1f)
             {
-                matGzA.color = GetComponent<Renderer>().material.color * 0.9f;
+                matGzA.color = GetComponent<Renderer>().sharedMaterial.color * 0.9f;
             }
         }
         if (SceneManager.GetActiveScene().name == "main_wb" || SceneManager.GetActiveScene().name == "main_wb_2d")
@@ -108,9 +108,9 @@ public class Cube_Gen_Cube : MonoBehaviour {
             matGzA.color = Random.ColorHSV(0.0f, 1f, 0.4f, 0.4f, 0.3f, 0.3f, 0.75f, 0.85f);
             if (transform.localScale.x > 1.1f)
             {
-                matGzA.color = GetComponent<Renderer>().material.color * 0.9f;
+                matGzA.color = GetComponent<Renderer>().sharedMaterial.color * 0.9f;
             }
-            matGzAIn.color = GetComponent<Renderer>().material.color * 0.9f;
+            matGzAIn.color = GetComponent<Renderer>().sharedMaterial.color * 0.9f;
         }
         GetComponent<Renderer>().material = matGzA;
         inCubeRand.GetComponent<Renderer>().material = matGzAIn;

@@ -52,6 +52,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material material;
+        public Material sharedMaterial => material;
         public bool enabled = true;
     }
 
