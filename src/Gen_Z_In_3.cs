@@ -75,7 +75,6 @@ public class Gen_Z_In_3 : MonoBehaviour
             {
                 ga[lst].mesh = cada[lst].sharedMesh;
             }
-            ga[lst].mesh = cada[lst].sharedMesh;
             ga[lst].transform = gaya * cada[lst].transform.localToWorldMatrix;
             cada[lst].GetComponent<Renderer>().enabled = false;
         }
