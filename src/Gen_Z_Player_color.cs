@@ -76,23 +76,19 @@ public class Gen_Z_Player_color : MonoBehaviour {
 
 	float posXPr;
 
-	float varF_001;
+	float tapTime;
 
-	float varF_002;
+	float lastTapTime;
 
-	int varI_in_13;
+	bool isGrounded;
 
-	bool varB_1;
-
-	bool varB_2;
-
-	bool varB_5;
+	bool hitPlatform;
 
 	float rotateX;
 
 	float rotCof = 2f;
 
-	float varF_004 = 0.1f;
+	float forwardStep = 0.1f;
 
 	int localScore;
 
@@ -120,7 +116,7 @@ public class Gen_Z_Player_color : MonoBehaviour {
 
 	int advcount;
 
-	bool varB_6;
+	bool is2DMode;
 
 	int jumpTwo;
 
@@ -154,8 +150,8 @@ public class Gen_Z_Player_color : MonoBehaviour {
 		GlVAR.masscube = 0;
 		GlVAR.podmenacuba = 0;
 		GlVAR.dobavitcuba = 0;
-		float bsp = (Screen.height / 1.6f);
-		PlayerCam.GetComponent<Camera> ().pixelRect = new Rect ((Screen.width - bsp)*0.5f, 0, bsp, Screen.height);
+		float curWidth = (Screen.height / 1.6f);
+		PlayerCam.GetComponent<Camera> ().pixelRect = new Rect ((Screen.width - curWidth)*0.5f, 0, curWidth, Screen.height);
 		if (PlayerPrefs.GetInt ("GraphicsCh") == 0) {
 			PlayerCam.GetComponent<Camera> ().renderingPath = RenderingPath.Forward;
 			matGzA = new Material (matGz);
@@ -202,7 +198,7 @@ public class Gen_Z_Player_color : MonoBehaviour {
 		} else {
 			posXPr = 0;
 			rbSprehe.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotation;
-			varB_6 = true;
+			is2DMode = true;
 			globalScore = PlayerPrefs.GetInt ("GlobalScore2D");
 		}
 
@@ -333,7 +329,7 @@ public class Gen_Z_Player_color : MonoBehaviour {
 		matGzA.color = ranCol*0.65f;
 
 		if (!deadBl && startDvig) {
-			rbSprehe.MovePosition(tr.position + tr.forward*varF_004);
+			rbSprehe.MovePosition(tr.position + tr.forward*forwardStep);
 			tr1.Rotate(Vector3.right * rotCof);
 		}
 	}
@@ -385,10 +381,10 @@ public class Gen_Z_Player_color : MonoBehaviour {
 			transform.localEulerAngles = new Vector3(0, rotateX, 0);
 
 			if (Input.GetMouseButtonDown (0) && !trStartAudioRB) {
-				if (!varB_6) {
-					varF_001 = Time.time;
-					if (varB_1 && varF_001 - varF_002 < 0.4f) {
-						varB_1 = false;
+				if (!is2DMode) {
+					tapTime = Time.time;
+					if (isGrounded && tapTime - lastTapTime < 0.4f) {
+						isGrounded = false;
 						rbSprehe.AddForce (Vector3.up * 7.1f, ForceMode.Impulse);
 						if (PlayerPrefs.GetInt ("SoundOff") == 0) {
 							audioFXcok.Stop ();
@@ -400,7 +396,7 @@ public class Gen_Z_Player_color : MonoBehaviour {
 								audioFXcok.Play ();}
 						}
 					}
-					varF_002 = varF_001;
+					lastTapTime = tapTime;
 				} else if (jumpTwo <= 1) {
 					jumpTwo++;
 					if (jumpTwo == 1) {
@@ -435,21 +431,20 @@ public class Gen_Z_Player_color : MonoBehaviour {
 				startDvig = true;
 			}
 
-			if (varB_5) {
+			if (hitPlatform) {
 				deadBl = true;
 				deadMenu.SetActive (true);
 				textInDistanceObj.SetActive (false);
 				textInDistance1Obj.SetActive (true);
 				if (localScore > globalScore) {
-					if (!varB_6) {
+					if (!is2DMode) {
 						PlayerPrefs.SetInt ("GlobalScore", localScore);
 					} else {
 						PlayerPrefs.SetInt ("GlobalScore2D", localScore);
 					}
 				}
-				textInDistance1.text = "" + localScore.ToString ();
-				string stats = "Stats";
-				Analytics.CustomEvent (stats, new Vector3 (qtStart, localScore, 0f));
+				textInDistance1.text = localScore.ToString ();
+				Analytics.CustomEvent ("Stats", new Vector3 (qtStart, localScore, 0f));
 				GlVAR.scoretemp = 0;
 				GlVAR.leveltemp = 0;
 				GlVAR.leveluptemp = 0;
@@ -490,29 +485,29 @@ public class Gen_Z_Player_color : MonoBehaviour {
 			}
 
 			localScore = GlVAR.scoretemp;
-				textInDistance.text = "" + localScore.ToString ();
+				textInDistance.text = localScore.ToString ();
 		}
 
 		if (resolution != Screen.height* Screen.width) {		
-			float bsp = (Screen.height / 1.6f);
-			PlayerCam.GetComponent<Camera> ().pixelRect = new Rect ((Screen.width - bsp)*0.5f, 0, bsp, Screen.height);
-			if(!varB_6){posXPr = 10 / PlayerCam.GetComponent<Camera> ().pixelRect.width;}
+			float curWidth = (Screen.height / 1.6f);
+			PlayerCam.GetComponent<Camera> ().pixelRect = new Rect ((Screen.width - curWidth)*0.5f, 0, curWidth, Screen.height);
+			if(!is2DMode){posXPr = 10 / PlayerCam.GetComponent<Camera> ().pixelRect.width;}
 			resolution = Screen.height* Screen.width;
 		}
 	}
 
 	void OnCollisionStay(Collision collision) {
-		varB_1 = true;
+		isGrounded = true;
 	}
 
 	void OnCollisionEnter(Collision collision) {
-		varB_1 = true;
+		isGrounded = true;
 		jumpTwo = 0;
 		rotCof = 4f;
-		if (!varB_6) {
-			varF_004 = 0.1f;
+		if (!is2DMode) {
+			forwardStep = 0.1f;
 		} else {
-			varF_004 = 0.12f;
+			forwardStep = 0.12f;
 		}
 		if (PlayerPrefs.GetInt ("SoundOff") == 0) {
 			audioFXcok.Stop ();
@@ -529,12 +524,12 @@ public class Gen_Z_Player_color : MonoBehaviour {
 	}
 
 	void OnCollisionExit(Collision collision) {
-		varB_1 = false;
+		isGrounded = false;
 		rotCof = 2.5f;
-		if (!varB_6) {
-			varF_004 = 0.095f;
+		if (!is2DMode) {
+			forwardStep = 0.095f;
 		} else {
-			varF_004 = 0.1f;
+			forwardStep = 0.1f;
 		}
 	}
 
@@ -542,7 +537,7 @@ public class Gen_Z_Player_color : MonoBehaviour {
 	{
 		if (other.tag == "platForm") 
 		{
-			varB_5 = true;
+			hitPlatform = true;
 		}
 
 
