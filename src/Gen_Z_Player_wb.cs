@@ -317,7 +317,7 @@ public class Gen_Z_Player_wb : MonoBehaviour
 		{
 			rotateX = screenJoy.anchoredPosition.x * posXPr * 22;
 			rotateX = Mathf.Clamp(rotateX, -64, 64);
-			base.transform.localEulerAngles = new Vector3(0f, rotateX, 0f);
+			transform.localEulerAngles = new Vector3(0f, rotateX, 0f);
 
             if (!trStartAudioRB && Input.GetMouseButtonDown(0))
             {
@@ -327,7 +327,7 @@ public class Gen_Z_Player_wb : MonoBehaviour
                     if (onGround && (tapTime - lastTapTime) < 0.4f)
                     {
                         onGround = false;
-                        rbSprehe.AddForce(Vector3.up * (7.1f), ForceMode.VelocityChange);
+                        rbSprehe.AddForce(Vector3.up * 7.1f, ForceMode.VelocityChange);
                         if (PlayerPrefs.GetInt("SoundOff") == 0) {
 							audioFXcok.Stop ();
 							audioFXcok.clip = music[2];
@@ -348,7 +348,7 @@ public class Gen_Z_Player_wb : MonoBehaviour
 						if (jumpTwo == 1) {
 							rbSprehe.AddForce(Vector3.up * 6.5f, ForceMode.VelocityChange);
 						} else {
-							rbSprehe.AddForce(Vector3.up * (7f), ForceMode.VelocityChange);
+							rbSprehe.AddForce(Vector3.up * 7f, ForceMode.VelocityChange);
 						}
 						if (PlayerPrefs.GetInt("SoundOff") == 0) {
 							audioFXcok.Stop ();
@@ -395,13 +395,7 @@ public class Gen_Z_Player_wb : MonoBehaviour
 					}
 
 					textInDistance1.text = localScore.ToString ();
-					string customEvent = "Stats";
-					Analytics.CustomEvent(customEvent, new Vector3
-						{
-							x = (float) qtStart,
-							y = (float) localScore,
-							z = 0
-						});
+					Analytics.CustomEvent("Stats", new Vector3(qtStart, localScore, 0f));
 					GlVAR.scoretemp = 0;
                     GlVAR.leveltemp = 0;
                     GlVAR.leveluptemp = 0;
