@@ -108,8 +108,8 @@ public class Gen_Z_Player : MonoBehaviour {
          GlVAR.podmenacuba = 0;
          GlVAR.dobavitcuba = 0;
 
-        float wH = Screen.height / 1.6f;
-        PlayerCam.GetComponent<Camera>().pixelRect = new Rect((Screen.width - wH) * 0.5f, 0, wH, Screen.height);
+        float curWidth = Screen.height / 1.6f;
+        PlayerCam.GetComponent<Camera>().pixelRect = new Rect((Screen.width - curWidth) * 0.5f, 0, curWidth, Screen.height);
 
 
         if (PlayerPrefs.GetInt("GraphicsCh") == 0)
@@ -618,8 +618,8 @@ public class Gen_Z_Player : MonoBehaviour {
         ///resolution
         if (resolution != Screen.height * Screen.width)
         {
-            float wH = Screen.height / 1.6f;
-            PlayerCam.GetComponent<Camera>().pixelRect = new Rect((Screen.width - wH) * 0.5f, 0, wH, Screen.height);
+            float curWidth = Screen.height / 1.6f;
+            PlayerCam.GetComponent<Camera>().pixelRect = new Rect((Screen.width - curWidth) * 0.5f, 0, curWidth, Screen.height);
 
             if (!is2DMode)
             {
