@@ -1,11 +1,11 @@
 /*
  * Each platform block, on Start, reads the shared score, level, level-up and mass counters from
  * GlVAR. It lightens its own rigidbody, tints copies of its materials by scene theme, and rolls by
- * level band whether it spins (varB2), shatters when landed on (varB3) or makes the next block a
- * flat slab (varB4). It then adds decorative chunks and spawns a platform below itself. The first
- * time PlayerBody touches the block, it writes the advanced counters back to GlVAR and spawns the
- * next block ahead in z, or shatters into 27 pieces and drops a replacement bar. Each new block's
- * Start reads what the previous block's collision wrote.
+ * level band whether it spins, shatters when landed on or makes the next block a flat slab. It
+ * then adds decorative chunks and spawns a platform below itself. The first time PlayerBody
+ * touches the block, it writes the advanced counters back to GlVAR and spawns the next block ahead
+ * in z, or shatters into 27 pieces and drops a replacement bar. Each new block's Start reads what
+ * the previous block's collision wrote.
  */
 using UnityEngine;
 using System.Linq;
@@ -29,16 +29,16 @@ public class Cube_Gen_Cube : MonoBehaviour {
     /// <summary>
     /// Set on the first PlayerBody contact so that a landing is counted only once.
     /// </summary>
-    bool varB1;
+    bool landed;
     float levelRotateRand;
     Rigidbody rbRotate;
-    bool varB2, varB3, varB4;
+    bool spins, shatters, nextIsSlab;
     /// <summary>
     /// The block's starting height. It steers the next block's vertical offset so the chain drifts
     /// back toward the -10..10 band.
     /// </summary>
     float stabPosY;
-    Vector3 roterX, GvarV3_1;
+    Vector3 nextRotation, chunkPosition;
     /// <summary>
     /// Local copies of the GlVAR counters, taken in Start and advanced in OnCollisionEnter.
     /// </summary>
@@ -89,17 +89,17 @@ public class Cube_Gen_Cube : MonoBehaviour {
         {
             // Grey theme: outer and inner parts get random grey levels with partial alpha, and
             // wide blocks are more transparent.
-            float colt = Random.Range(0.17f, 0.22f);
+            float grey = Random.Range(0.17f, 0.22f);
             if (transform.localScale.x < 1.1f)
             {
-                matGzA.color = new Color(colt, colt, colt, Random.Range(0.8f, 0.85f));
+                matGzA.color = new Color(grey, grey, grey, Random.Range(0.8f, 0.85f));
             }
             else
             {
-                matGzA.color = new Color(colt, colt, colt, Random.Range(0.6f, 0.7f));
+                matGzA.color = new Color(grey, grey, grey, Random.Range(0.6f, 0.7f));
             }
-            float colt2 = Random.Range(0.35f, 0.45f);
-            matGzAIn.color = new Color(colt2, colt2, colt2, Random.Range(0.4f, 0.5f));
+            float innerGrey = Random.Range(0.35f, 0.45f);
+            matGzAIn.color = new Color(innerGrey, innerGrey, innerGrey, Random.Range(0.4f, 0.5f));
         }
         if (SceneManager.GetActiveScene().name == "main_color" || SceneManager.GetActiveScene().name == "main_color_2d")
         {
@@ -131,7 +131,7 @@ public class Cube_Gen_Cube : MonoBehaviour {
                     // flat 1 in 2.
                     if (UnityEngine.Random.Range(0, 7 - levelupteINT) == 0)
                     {
-                        varB2 = true;
+                        spins = true;
                         if (UnityEngine.Random.Range(1, 3) == 1)
                         {
                             // Range(1, 3) yields 1 or 2, which picks the spin direction. The
@@ -147,7 +147,7 @@ public class Cube_Gen_Cube : MonoBehaviour {
                 }
                 else if (UnityEngine.Random.Range(0, 2) == 0)
                 {
-                    varB2 = true;
+                    spins = true;
                     if (UnityEngine.Random.Range(1, 3) == 1)
                     {
                         // Past level-up 5 the extra magnitude is capped at 7/4.
@@ -165,23 +165,23 @@ public class Cube_Gen_Cube : MonoBehaviour {
                 // not being a replacement (podmenacuba 0).
                 if (stabPosY > -15f && UnityEngine.Random.Range(0, 7 - levelupteINT) == 0 && scorete > 9f && GlVAR.podmenacuba == 0)
                 {
-                    varB3 = true;
+                    shatters = true;
                 }
                 // The next block becomes a flat slab with a chance of 1 in (10 - levelupteINT).
                 if (UnityEngine.Random.Range(0, 10 - levelupteINT) == 0)
                 {
-                    varB4 = true;
+                    nextIsSlab = true;
                 }
             }
             else
             {
                 if (stabPosY > -15f && UnityEngine.Random.Range(0, 2) == 0 && GlVAR.podmenacuba == 0)
                 {
-                    varB3 = true;
+                    shatters = true;
                 }
                 if (UnityEngine.Random.Range(0, 5) == 0)
                 {
-                    varB4 = true;
+                    nextIsSlab = true;
                 }
             }
         }
@@ -203,18 +203,18 @@ public class Cube_Gen_Cube : MonoBehaviour {
                 ChangeDesign();
             }
         }
-        GameObject fx = Instantiate(platForm) as GameObject;
+        GameObject platform = Instantiate(platForm);
         // The three 3D scenes put the platform 8 below and 10 deep. All other scenes put it 12
         // below and 20 deep.
         if (SceneManager.GetActiveScene().name == "main" || SceneManager.GetActiveScene().name == "main_wb" || SceneManager.GetActiveScene().name == "main_color")
         {
-            fx.transform.position = new Vector3(transform.position.x, transform.position.y - 8f, transform.position.z);
-            fx.transform.localScale = new Vector3(20f, 1f, 10f);
+            platform.transform.position = new Vector3(transform.position.x, transform.position.y - 8f, transform.position.z);
+            platform.transform.localScale = new Vector3(20f, 1f, 10f);
         }
         else
         {
-            fx.transform.position = new Vector3(transform.position.x, transform.position.y - 12f, transform.position.z);
-            fx.transform.localScale = new Vector3(20f, 1f, 20f);
+            platform.transform.position = new Vector3(transform.position.x, transform.position.y - 12f, transform.position.z);
+            platform.transform.localScale = new Vector3(20f, 1f, 20f);
         }
         if (scorete > 3f)
         {
@@ -223,9 +223,9 @@ public class Cube_Gen_Cube : MonoBehaviour {
     }
     void OnCollisionEnter(Collision collision)
     {
-        if (collision.collider.gameObject.name == "PlayerBody" && varB1 == false)
+        if (collision.collider.gameObject.name == "PlayerBody" && landed == false)
         {
-            varB1 = true;
+            landed = true;
             scorete = scorete + 1f;
             GlVAR.scoretemp = Mathf.FloorToInt(scorete);
             // levelte runs 0..60. Landing at 60 wraps it to 0 and adds a level-up, so the size
@@ -242,17 +242,17 @@ public class Cube_Gen_Cube : MonoBehaviour {
                 levelte = levelte + 1f;
                 GlVAR.leveltemp = Mathf.FloorToInt(levelte);
             }
-            if (varB3 == false)
+            if (shatters == false)
             {
-                GameObject a4 = Instantiate(CubeRand) as GameObject;
-                if (varB4 == false)
+                GameObject nextBlock = Instantiate(CubeRand);
+                if (nextIsSlab == false)
                 {
                     // Next-block size depends on the level band. Below 15 it is a long 1x1x10 bar.
                     // From 15 to 29 it is shorter. From 30 to 44 it is thinner. From 45 to 59 it
                     // is both shorter and thinner.
                     if (levelte < 15f)
                     {
-                        a4.transform.localScale = new Vector3(1f, 1f, 10f);
+                        nextBlock.transform.localScale = new Vector3(1f, 1f, 10f);
                         // Each landing adds 0.4 + 0.075 per level-up to the mass that the next
                         // block subtracts. With no level-ups, a block that read 1.2 publishes 1.6.
                         massCube = massCube + 0.4f + levelupte * 0.075f; GlVAR.masscube = massCube;
@@ -267,11 +267,11 @@ public class Cube_Gen_Cube : MonoBehaviour {
                         {
                             // Length is 6 to 8 minus level-ups. At level-up 2 that gives 4 to 6.
                             // After level-up 4 it is a fixed 2 to 4.
-                            a4.transform.localScale = new Vector3(1f, 1f, (UnityEngine.Random.Range(6f, 8f) - levelupte));
+                            nextBlock.transform.localScale = new Vector3(1f, 1f, UnityEngine.Random.Range(6f, 8f) - levelupte);
                         }
                         else
                         {
-                            a4.transform.localScale = new Vector3(1f, 1f, UnityEngine.Random.Range(2f, 4f));
+                            nextBlock.transform.localScale = new Vector3(1f, 1f, UnityEngine.Random.Range(2f, 4f));
                         }
                         massCube = massCube + 0.4f + levelupte * 0.075f;
                         if (levelte > 15f) { GlVAR.masscube = massCube; }
@@ -279,16 +279,16 @@ public class Cube_Gen_Cube : MonoBehaviour {
                     if (levelte == 30f) { GlVAR.masscube = 0; }
                     if (levelte >= 30f && levelte < 45f)
                     {
-                        float rs = UnityEngine.Random.Range(0.7f, 0.9f);
+                        float thickness = UnityEngine.Random.Range(0.7f, 0.9f);
                         if (levelupte <= 4f)
                         {
-                            // Cross-section shrinks by 0.1 per level-up. At level-up 2, rs of 0.7
-                            // to 0.9 becomes 0.5 to 0.7.
-                            a4.transform.localScale = new Vector3(rs - levelupte * 0.1f, rs - levelupte * 0.1f, 10f);
+                            // Cross-section shrinks by 0.1 per level-up. At level-up 2, a
+                            // thickness of 0.7 to 0.9 becomes 0.5 to 0.7.
+                            nextBlock.transform.localScale = new Vector3(thickness - levelupte * 0.1f, thickness - levelupte * 0.1f, 10f);
                         }
                         else
                         {
-                            a4.transform.localScale = new Vector3(rs - 0.4f, rs - 0.4f, 10f);
+                            nextBlock.transform.localScale = new Vector3(thickness - 0.4f, thickness - 0.4f, 10f);
                         }
                         massCube = massCube + 0.4f + levelupte * 0.075f;
                         if (levelte > 30f) { GlVAR.masscube = massCube; }
@@ -296,14 +296,14 @@ public class Cube_Gen_Cube : MonoBehaviour {
                     if (levelte == 45f) { GlVAR.masscube = 0; }
                     if (levelte >= 45f && levelte < 60f)
                     {
-                        float rss = UnityEngine.Random.Range(0.65f, 0.95f);
+                        float thickness = UnityEngine.Random.Range(0.65f, 0.95f);
                         if (levelupte <= 4f)
                         {
-                            a4.transform.localScale = new Vector3(rss - levelupte * 0.1f, rss - levelupte * 0.1f, UnityEngine.Random.Range(6f, 8f) - levelupte);
+                            nextBlock.transform.localScale = new Vector3(thickness - levelupte * 0.1f, thickness - levelupte * 0.1f, UnityEngine.Random.Range(6f, 8f) - levelupte);
                         }
                         else
                         {
-                            a4.transform.localScale = new Vector3(rss - 0.4f, rss - 0.4f, UnityEngine.Random.Range(2f, 4f));
+                            nextBlock.transform.localScale = new Vector3(thickness - 0.4f, thickness - 0.4f, UnityEngine.Random.Range(2f, 4f));
                         }
                         massCube = massCube + 0.4f + levelupte * 0.075f;
                         if (levelte > 45f) { GlVAR.masscube = massCube; }
@@ -311,17 +311,17 @@ public class Cube_Gen_Cube : MonoBehaviour {
                     // At level 60 no band matches, so the new block keeps the prefab's scale.
                     if (levelte == 60f) { GlVAR.masscube = 0; }
                 }
-                if (varB4 == true)
+                if (nextIsSlab == true)
                 {
                     if (levelupteINT <= 5)
                     {
                         // A slab is wide and 0.5 thick. Its x and z grow with level-ups, up to an
                         // extra 5 after level-up 5.
-                        a4.transform.localScale = new Vector3(UnityEngine.Random.Range(2f, 4f) + levelupte, (0.5f), UnityEngine.Random.Range(6f, 7f) + levelupte);
+                        nextBlock.transform.localScale = new Vector3(UnityEngine.Random.Range(2f, 4f) + levelupte, 0.5f, UnityEngine.Random.Range(6f, 7f) + levelupte);
                     }
                     else
                     {
-                        a4.transform.localScale = new Vector3(UnityEngine.Random.Range(2f, 4f) + 5f, (0.5f), UnityEngine.Random.Range(6f, 7f) + 5f);
+                        nextBlock.transform.localScale = new Vector3(UnityEngine.Random.Range(2f, 4f) + 5f, 0.5f, UnityEngine.Random.Range(6f, 7f) + 5f);
                     }
                 }
                 // In the 3D scenes the next block is offset by 0.5 to 1.01 in x and y, each with a
@@ -349,21 +349,21 @@ public class Cube_Gen_Cube : MonoBehaviour {
                        // Far end of this block plus half the new block's length plus a gap. A
                        // block at z 20 of length 10, followed by one of length 6, lands at z 28.1
                        // to 28.9.
-                       float lp = transform.position.z + transform.localScale.z * 0.5f + a4.transform.localScale.z * 0.5f + UnityEngine.Random.Range(0.1f, 0.9f);
+                       float nextZ = transform.position.z + transform.localScale.z * 0.5f + nextBlock.transform.localScale.z * 0.5f + UnityEngine.Random.Range(0.1f, 0.9f);
                        // Below -10 the step is forced upward and above 10 forced downward. At
                        // exactly -10 or 10 no branch runs, so the block keeps its instantiated
                        // position.
                        if (stabPosY > -10f && stabPosY < 10f)
                        {
-                          a4.transform.position = new Vector3(transform.position.x + rx, transform.position.y + ry, lp);
+                          nextBlock.transform.position = new Vector3(transform.position.x + rx, transform.position.y + ry, nextZ);
                        }
                        if (stabPosY < -10f)
                        {
-                          a4.transform.position = new Vector3(transform.position.x + rx, transform.position.y + UnityEngine.Random.Range(0.5f, 1.01f), lp);
+                          nextBlock.transform.position = new Vector3(transform.position.x + rx, transform.position.y + UnityEngine.Random.Range(0.5f, 1.01f), nextZ);
                        }
                        if (stabPosY > 10f)
                        {
-                          a4.transform.position = new Vector3(transform.position.x + rx, transform.position.y - UnityEngine.Random.Range(0.5f, 1.01f), lp);
+                          nextBlock.transform.position = new Vector3(transform.position.x + rx, transform.position.y - UnityEngine.Random.Range(0.5f, 1.01f), nextZ);
                        }
                  }
                  else
@@ -388,48 +388,48 @@ public class Cube_Gen_Cube : MonoBehaviour {
                        {
                           ry = UnityEngine.Random.Range(2f, 4.5f);
                        }
-                       float lp = transform.position.z + transform.localScale.z * 0.5f + a4.transform.localScale.z * 0.5f + UnityEngine.Random.Range(2f, 4.5f);
+                       float nextZ = transform.position.z + transform.localScale.z * 0.5f + nextBlock.transform.localScale.z * 0.5f + UnityEngine.Random.Range(2f, 4.5f);
                        if (stabPosY > -10f && stabPosY < 10f)
                        {
-                          a4.transform.position = new Vector3(rx, transform.position.y + ry, lp);
+                          nextBlock.transform.position = new Vector3(rx, transform.position.y + ry, nextZ);
                        }
                        if (stabPosY < -10f)
                        {
-                          a4.transform.position = new Vector3(rx, transform.position.y + UnityEngine.Random.Range(2f, 4.5f), lp);
+                          nextBlock.transform.position = new Vector3(rx, transform.position.y + UnityEngine.Random.Range(2f, 4.5f), nextZ);
                        }
                        if (stabPosY > 10f)
                        {
-                          a4.transform.position = new Vector3(rx, transform.position.y - UnityEngine.Random.Range(2f, 4.5f), lp);
+                          nextBlock.transform.position = new Vector3(rx, transform.position.y - UnityEngine.Random.Range(2f, 4.5f), nextZ);
                        }
                  }
                 // Euler angles are 0..360, so any x or y tilt beyond ±7 degrees is snapped to 0.
                 // The z spin is carried over.
-                roterX = transform.rotation.eulerAngles;
-                if (7f < roterX.x && roterX.x < 353f) { roterX.x = 0f; }
-                if (7f < roterX.y && roterX.y < 353f) { roterX.y = 0f; }
-                if (varB4 == true)
+                nextRotation = transform.rotation.eulerAngles;
+                if (7f < nextRotation.x && nextRotation.x < 353f) { nextRotation.x = 0f; }
+                if (7f < nextRotation.y && nextRotation.y < 353f) { nextRotation.y = 0f; }
+                if (nextIsSlab == true)
                 {
                     // Slabs are turned 160 to 200 degrees about z.
-                    roterX.z = UnityEngine.Random.Range(160.0f, 200.0f);
+                    nextRotation.z = UnityEngine.Random.Range(160.0f, 200.0f);
                 }
-                a4.transform.rotation = Quaternion.Euler(new Vector3 (roterX.x, roterX.y, roterX.z));
+                nextBlock.transform.rotation = Quaternion.Euler(nextRotation);
             }
-            if (varB3 == true)
+            if (shatters == true)
             {
                 // Podmena_Cuba destroys this block. Unity defers Destroy to the end of the frame,
                 // so the replacement bar is still spawned 4 below and 1 ahead. The flag keeps that
                 // replacement from rolling a shatter itself.
                 Podmena_Cuba();
-                GameObject a5 = Instantiate(CubeRand) as GameObject;
-                a5.transform.localScale = new Vector3(1f, 1f, 10f);
-                a5.transform.position = new Vector3(transform.position.x, transform.position.y - 4f, transform.position.z + 1f);
+                GameObject replacement = Instantiate(CubeRand);
+                replacement.transform.localScale = new Vector3(1f, 1f, 10f);
+                replacement.transform.position = new Vector3(transform.position.x, transform.position.y - 4f, transform.position.z + 1f);
                 GlVAR.podmenacuba = 1;
             }
         }
     }
     void FixedUpdate()
     {
-        if (varB2 == true)
+        if (spins == true)
         {
             // Torque about the local z axis is applied on every physics step while spin is
             // enabled.
@@ -455,16 +455,16 @@ public class Cube_Gen_Cube : MonoBehaviour {
             {
                 for (int iZ = 0; iZ < gridSize; ++iZ)
                 {
-                    GameObject blog = Instantiate(CubeRand3in) as GameObject;
-                    blog.transform.rotation = transform.rotation;
-                    blog.GetComponent<Renderer>().material = GetComponent<Renderer>().material;
-                    blog.transform.parent = transform;//não deletar
-                    blog.transform.localScale = Vector3.one * dimSize;
+                    GameObject piece = Instantiate(CubeRand3in);
+                    piece.transform.rotation = transform.rotation;
+                    piece.GetComponent<Renderer>().material = GetComponent<Renderer>().material;
+                    piece.transform.parent = transform;//não deletar
+                    piece.transform.localScale = Vector3.one * dimSize;
                     // Cell centres are -1/3, 0 and 1/3. For example, iZ 0 gives 1/6 - 0.5 = -1/3.
                     float lsx = dimSize * 0.5f - 0.5f + iZ * dimSize;
                     float lsy = dimSize * 0.5f - 0.5f + iY * dimSize;
                     float lsz = dimSize * 0.5f - 0.5f + iX * dimSize;
-                    blog.transform.localPosition = new Vector3(lsx, lsy, lsz);
+                    piece.transform.localPosition = new Vector3(lsx, lsy, lsz);
                 }
             }
         }
@@ -480,33 +480,33 @@ public class Cube_Gen_Cube : MonoBehaviour {
     }
     void ChangeDesign()
     {
-        int a1 = levelupteINT;
-        if (levelupteINT > 4) { a1 = 4; }
+        int cappedLevelUp = levelupteINT;
+        if (levelupteINT > 4) { cappedLevelUp = 4; }
         // The bound is re-rolled on each pass. Its base is Range(0, 3) plus two per level-up,
         // capped at 4 level-ups.
-        for (int i = 0; i < UnityEngine.Random.Range(0, 3) + a1 * 2; i++)
+        for (int i = 0; i < UnityEngine.Random.Range(0, 3) + cappedLevelUp * 2; i++)
         {
-            GameObject blog = Instantiate(CubeRand2in) as GameObject;
+            GameObject chunk = Instantiate(CubeRand2in);
             // The "Cube" name lets Podmena_Cuba find and remove these chunks.
-            blog.transform.gameObject.name = "Cube";
-            blog.transform.rotation = transform.rotation;
-            float sl01 = UnityEngine.Random.Range(0.1f, 0.5f);
+            chunk.name = "Cube";
+            chunk.transform.rotation = transform.rotation;
+            float sizeFactor = UnityEngine.Random.Range(0.1f, 0.5f);
             // Scale is set in world terms before parenting. Since parenting keeps world scale, the
-            // local scale ends up about (sl01, sl01, 0.3 to 0.7) of the block.
-            blog.transform.localScale = new Vector3(transform.localScale.x * sl01, transform.localScale.y * sl01, transform.localScale.z * UnityEngine.Random.Range(0.3f, 0.7f));
-            blog.transform.parent = transform;
+            // local scale ends up about (sizeFactor, sizeFactor, 0.3 to 0.7) of the block.
+            chunk.transform.localScale = new Vector3(transform.localScale.x * sizeFactor, transform.localScale.y * sizeFactor, transform.localScale.z * UnityEngine.Random.Range(0.3f, 0.7f));
+            chunk.transform.parent = transform;
             // The range shrinks with chunk size to keep chunks on the face. A local scale of 0.5
             // allows x within ±0.4.
-            float lssx = UnityEngine.Random.Range(-0.8f + 0.8f * blog.transform.localScale.x, 0.8f - 0.8f * blog.transform.localScale.x);
-            float lssz = UnityEngine.Random.Range(-0.49f + 0.49f * blog.transform.localScale.z, 0.49f - 0.49f * blog.transform.localScale.z);
+            float faceOffset = UnityEngine.Random.Range(-0.8f + 0.8f * chunk.transform.localScale.x, 0.8f - 0.8f * chunk.transform.localScale.x);
+            float offsetZ = UnityEngine.Random.Range(-0.49f + 0.49f * chunk.transform.localScale.z, 0.49f - 0.49f * chunk.transform.localScale.z);
             // Values 1 to 4 put the chunk on the top, bottom, +x or -x face.
-            int lst = UnityEngine.Random.Range(1, 5);
-            if (lst == 1) { GvarV3_1 = new Vector3(lssx, 0.5f, lssz); }
-            if (lst == 2) { GvarV3_1 = new Vector3(lssx, -0.5f, lssz); }
-            if (lst == 3) { GvarV3_1 = new Vector3(0.5f, lssx, lssz); }
-            if (lst == 4) { GvarV3_1 = new Vector3(-0.5f, lssx, lssz); }
-            blog.transform.localPosition = GvarV3_1;
-            blog.GetComponent<Renderer>().material = matGzANar;
+            int face = UnityEngine.Random.Range(1, 5);
+            if (face == 1) { chunkPosition = new Vector3(faceOffset, 0.5f, offsetZ); }
+            if (face == 2) { chunkPosition = new Vector3(faceOffset, -0.5f, offsetZ); }
+            if (face == 3) { chunkPosition = new Vector3(0.5f, faceOffset, offsetZ); }
+            if (face == 4) { chunkPosition = new Vector3(-0.5f, faceOffset, offsetZ); }
+            chunk.transform.localPosition = chunkPosition;
+            chunk.GetComponent<Renderer>().material = matGzANar;
         }
     }
     /// <summary>
@@ -515,31 +515,31 @@ public class Cube_Gen_Cube : MonoBehaviour {
     /// </summary>
     void ChangeDesign1()
     {
-        int as1 = levelupteINT;
-        if (levelupteINT > 4) { as1 = 4; }
-        for (int i = 0; i < UnityEngine.Random.Range(0, 3) + as1 * 2; i++)
+        int cappedLevelUp = levelupteINT;
+        if (levelupteINT > 4) { cappedLevelUp = 4; }
+        for (int i = 0; i < UnityEngine.Random.Range(0, 3) + cappedLevelUp * 2; i++)
         {
-            GameObject blog = Instantiate(CubeRand2in) as GameObject;
-            blog.transform.gameObject.name = "Cube";
-            blog.transform.rotation = transform.rotation;
+            GameObject chunk = Instantiate(CubeRand2in);
+            chunk.name = "Cube";
+            chunk.transform.rotation = transform.rotation;
             if (levelupteINT < 10)
             {
-                blog.transform.localScale = Vector3.one * (UnityEngine.Random.Range(0.1f, 0.8f) + levelupteINT * 0.1f);
+                chunk.transform.localScale = Vector3.one * (UnityEngine.Random.Range(0.1f, 0.8f) + levelupteINT * 0.1f);
             }
             else
             {
-                blog.transform.localScale = Vector3.one * UnityEngine.Random.Range(1f, 1.8f);
+                chunk.transform.localScale = Vector3.one * UnityEngine.Random.Range(1f, 1.8f);
             }
-            blog.transform.parent = transform;
-            float lsll = UnityEngine.Random.Range(-0.5f, 0.5f);
-            float lsg = UnityEngine.Random.Range(-0.5f + 0.5f * blog.transform.localScale.z, 0.5f - 0.5f * blog.transform.localScale.z);
-            int lst = UnityEngine.Random.Range(1, 5);
-            if (lst == 1) { GvarV3_1 = new Vector3(lsll, 0.5f, lsg); }
-            if (lst == 2) { GvarV3_1 = new Vector3(lsll, -0.5f, lsg); }
-            if (lst == 3) { GvarV3_1 = new Vector3(0.5f, lsll, lsg); }
-            if (lst == 4) { GvarV3_1 = new Vector3(-0.5f, lsll, lsg); }
-            blog.transform.localPosition = GvarV3_1;
-            blog.GetComponent<Renderer>().material = matGzANar;
+            chunk.transform.parent = transform;
+            float faceOffset = UnityEngine.Random.Range(-0.5f, 0.5f);
+            float offsetZ = UnityEngine.Random.Range(-0.5f + 0.5f * chunk.transform.localScale.z, 0.5f - 0.5f * chunk.transform.localScale.z);
+            int face = UnityEngine.Random.Range(1, 5);
+            if (face == 1) { chunkPosition = new Vector3(faceOffset, 0.5f, offsetZ); }
+            if (face == 2) { chunkPosition = new Vector3(faceOffset, -0.5f, offsetZ); }
+            if (face == 3) { chunkPosition = new Vector3(0.5f, faceOffset, offsetZ); }
+            if (face == 4) { chunkPosition = new Vector3(-0.5f, faceOffset, offsetZ); }
+            chunk.transform.localPosition = chunkPosition;
+            chunk.GetComponent<Renderer>().material = matGzANar;
         }
     }
     void OnTriggerEnter(Collider other)
