@@ -38,8 +38,8 @@ public class Gen_Z_In_3 : MonoBehaviour
         }
         if (SceneManager.GetActiveScene().name == "main_wb" || SceneManager.GetActiveScene().name == "menu_wb" || SceneManager.GetActiveScene().name == "main_wb_2d" || SceneManager.GetActiveScene().name == "menu_wb_2d")
         {
-            float colt = UnityEngine.Random.Range(0.09f, 0.15f);
-            matGzA.color = new Color(colt, colt, colt, UnityEngine.Random.Range(0.75f, 0.95f));
+            float grey = UnityEngine.Random.Range(0.09f, 0.15f);
+            matGzA.color = new Color(grey, grey, grey, UnityEngine.Random.Range(0.75f, 0.95f));
         }
         if (SceneManager.GetActiveScene().name == "main_color" || SceneManager.GetActiveScene().name == "menu_color" || SceneManager.GetActiveScene().name == "main_color_2d" || SceneManager.GetActiveScene().name == "menu_color_2d")
         {
@@ -48,38 +48,37 @@ public class Gen_Z_In_3 : MonoBehaviour
         GetComponent<Renderer>().material = matGzA;
         for (int ch = 0; ch < qtGraph; ch++)
         {
-            GameObject g1 = Instantiate(Gen_Z_In_4) as GameObject;
-            g1.transform.parent = transform;
-            float ascv1 = UnityEngine.Random.Range(0.05f, 0.65f);
-            g1.transform.localScale = Vector3.one * ascv1;
-            int pl1 = 9;
+            GameObject child = Instantiate(Gen_Z_In_4);
+            child.transform.parent = transform;
+            float childScale = UnityEngine.Random.Range(0.05f, 0.65f);
+            child.transform.localScale = Vector3.one * childScale;
+            int spread = 9;
             // Bigger children get a narrower range. Scale 0.5 allows ±4.5, which the 0.1 factor
             // below turns into ±0.45 local units.
-            float lsa = UnityEngine.Random.Range(-pl1 + pl1 * ascv1, pl1 - pl1 * ascv1);
-            float lsaa = UnityEngine.Random.Range(-pl1 + pl1 * ascv1, pl1 - pl1 * ascv1);
-            float lsaab = UnityEngine.Random.Range(-pl1 + pl1 * ascv1, pl1 - pl1 * ascv1);
-            g1.transform.localPosition = new Vector3(lsaa * 0.1f, lsa * 0.1f, lsaab * 0.1f);
-            int asf = UnityEngine.Random.Range(-15, 15);
+            float offsetY = UnityEngine.Random.Range(-spread + spread * childScale, spread - spread * childScale);
+            float offsetX = UnityEngine.Random.Range(-spread + spread * childScale, spread - spread * childScale);
+            float offsetZ = UnityEngine.Random.Range(-spread + spread * childScale, spread - spread * childScale);
+            child.transform.localPosition = new Vector3(offsetX * 0.1f, offsetY * 0.1f, offsetZ * 0.1f);
+            int tilt = UnityEngine.Random.Range(-15, 15);
             // The same angle, -15 to 14, is used on all three axes.
-            g1.transform.localRotation = Quaternion.Euler(asf, asf, asf);
+            child.transform.localRotation = Quaternion.Euler(tilt, tilt, tilt);
         }
         // GetComponentsInChildren includes this object, so its own mesh is combined too.
         // worldToLocal times each localToWorld expresses every mesh in this object's space.
-        Matrix4x4 gaya = transform.worldToLocalMatrix;
-        MeshFilter[] cada = GetComponentsInChildren<MeshFilter>();
-        int lsa1 = cada.Length;
-        CombineInstance[] ga = new CombineInstance[lsa1];
-        for (int lst = 0; lst < lsa1; lst++)
+        Matrix4x4 toLocal = transform.worldToLocalMatrix;
+        MeshFilter[] filters = GetComponentsInChildren<MeshFilter>();
+        CombineInstance[] combine = new CombineInstance[filters.Length];
+        for (int i = 0; i < filters.Length; i++)
         {
-            if (cada[lst].sharedMesh != null)
+            if (filters[i].sharedMesh != null)
             {
-                ga[lst].mesh = cada[lst].sharedMesh;
+                combine[i].mesh = filters[i].sharedMesh;
             }
-            ga[lst].transform = gaya * cada[lst].transform.localToWorldMatrix;
-            cada[lst].GetComponent<Renderer>().enabled = false;
+            combine[i].transform = toLocal * filters[i].transform.localToWorldMatrix;
+            filters[i].GetComponent<Renderer>().enabled = false;
         }
         GetComponent<MeshFilter>().mesh = new Mesh();
-        GetComponent<MeshFilter>().mesh.CombineMeshes(ga);
+        GetComponent<MeshFilter>().mesh.CombineMeshes(combine);
         // The loop disabled this object's own renderer along with the children's, so it is
         // re-enabled to show the merged mesh.
         gameObject.GetComponent<Renderer>().enabled = true;
