@@ -38,10 +38,8 @@ public class Gen_Z_Project_2X : MonoBehaviour
 		}
 
 		if (GlVAR.dobavitcuba < 8) {
-			float tempI = GlVAR.dobavitcuba;
-			tempI++;
-			GlVAR.dobavitcuba = (int)tempI;
-			childCount = qtGraph + (int)tempI;
+			GlVAR.dobavitcuba++;
+			childCount = qtGraph + GlVAR.dobavitcuba;
 		} else {
 			childCount = qtGraph + 7;
 		}
@@ -54,15 +52,15 @@ public class Gen_Z_Project_2X : MonoBehaviour
         for (int i = 0; i < childCount; ++i)
         {
             yield return new WaitForSeconds(0.03f);
-            childObj = Instantiate(GenZIn3) as GameObject;
+            childObj = Instantiate(GenZIn3);
             childObj.transform.parent = transform;
 
 			childScale = Random.Range(0.2f, 0.4f);
 			childObj.transform.localScale = Vector3.one * childScale;
 
-			int Gen_Sclale = 5;
-			float offsetA = Random.Range (-Gen_Sclale + Gen_Sclale * childScale, Gen_Sclale - Gen_Sclale * childScale);
-			float offsetB = Random.Range (-Gen_Sclale + Gen_Sclale * childScale, Gen_Sclale - Gen_Sclale * childScale);
+			int spread = 5;
+			float offsetA = Random.Range (-spread + spread * childScale, spread - spread * childScale);
+			float offsetB = Random.Range (-spread + spread * childScale, spread - spread * childScale);
             sideIndex = Random.Range(1, 5);
 
 			if (sideIndex == 1) {
@@ -91,7 +89,7 @@ public class Gen_Z_Project_2X : MonoBehaviour
     {
         if (other.name == "PlayerBody")
         {
-            GameObject nextSection = (GameObject)Instantiate(GenZPrj2);
+            GameObject nextSection = Instantiate(GenZPrj2);
             if (SceneManager.GetActiveScene().name == "main" || SceneManager.GetActiveScene().name == "main_wb" || SceneManager.GetActiveScene().name == "main_color" ||
                 SceneManager.GetActiveScene().name == "menu" || SceneManager.GetActiveScene().name == "menu_wb" || SceneManager.GetActiveScene().name == "menu_color") {
                 nextSection.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + 1200f);
