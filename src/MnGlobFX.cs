@@ -3,48 +3,48 @@ using UnityEngine.UI;
 
 public class MnGlobFX : MonoBehaviour {
 	
-	float alphazxc;
-	Color rezcolor;
+	float alpha;
+	Color baseColor;
 	public float speed = 0.001f;
 	public float speed2 = 0.001f;
-	bool varb1;
-	int timeoutx;
+	bool fadedIn;
+	int heldFor;
 	public int timeout = 55;
 	public float ogrAlpha = 0.4f;
 	
 	void Start () {
 		
-		rezcolor = GetComponent<Text>().color;
-		GetComponent<Text>().color = new Color(rezcolor.r,rezcolor.g,rezcolor.b, 0);
+		baseColor = GetComponent<Text>().color;
+		GetComponent<Text>().color = new Color(baseColor.r,baseColor.g,baseColor.b, 0);
 	}
 	
 	void FixedUpdate () {
 		
 		
-		if(!varb1)
+		if(!fadedIn)
 		{
-			alphazxc += speed;
+			alpha += speed;
 			
-			if(alphazxc<(ogrAlpha))
+			if(alpha<(ogrAlpha))
 			{
-				GetComponent<Text>().color = new Color(rezcolor.r,rezcolor.g,rezcolor.b, alphazxc);
+				GetComponent<Text>().color = new Color(baseColor.r,baseColor.g,baseColor.b, alpha);
 			}
-			if(alphazxc>(ogrAlpha))
+			if(alpha>(ogrAlpha))
 			{
-				varb1=true;
+				fadedIn=true;
 			}
 		}
 		
-		if(varb1)
+		if(fadedIn)
 		{
-			timeoutx++;
-			if(timeoutx>timeout)
+			heldFor++;
+			if(heldFor>timeout)
 			{
-				alphazxc-=speed2;
+				alpha-=speed2;
 				
-				if(alphazxc>0)
+				if(alpha>0)
 				{
-					GetComponent<Text>().color = new Color(rezcolor.r,rezcolor.g,rezcolor.b, alphazxc);
+					GetComponent<Text>().color = new Color(baseColor.r,baseColor.g,baseColor.b, alpha);
 				}
 			}
 		}	
