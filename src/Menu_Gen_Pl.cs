@@ -43,8 +43,8 @@ public class Menu_Gen_Pl : MonoBehaviour {
 	public Texture2D cursorTexture;
 	public AudioClip music;
 	int qtBench;
-	int benchQt;
-	float benchQt1;
+	int benchFrames;
+	float benchFpsSum;
 	float resolution;
 
 	void Awake()
@@ -94,7 +94,7 @@ public class Menu_Gen_Pl : MonoBehaviour {
 		randColor.GetComponent<Button> ().onClick.AddListener (RandColor);
 		soundOnOff.GetComponent<Button> ().onClick.AddListener (SoundOnOff);
 		musicOnOff.GetComponent<Button> ().onClick.AddListener (MusicOnOff);
-		soundSetingsButon.GetComponent<Button> ().onClick.AddListener (IntelProper);
+		soundSetingsButon.GetComponent<Button> ().onClick.AddListener (SoundSettings);
 		backX.GetComponent<Button> ().onClick.AddListener (MainMenu);
 		backXSound.GetComponent<Button> ().onClick.AddListener (OtherMenu);
 		gammplay3D.GetComponent<Button> ().onClick.AddListener (Gammplay3D);
@@ -342,7 +342,7 @@ public class Menu_Gen_Pl : MonoBehaviour {
 		}
 	}
 
-	void IntelProper()
+	void SoundSettings()
 	{
 		otherMenu.SetActive (false);
 		soundSetings.SetActive (true);
@@ -367,14 +367,14 @@ public class Menu_Gen_Pl : MonoBehaviour {
 	void Update()
 	{
 		if (qtBench < 2) {
-			if (benchQt <=200) {
-				benchQt++;
+			if (benchFrames <=200) {
+				benchFrames++;
 			}
-			if (benchQt >= 100) {
-				benchQt1 += 1f / Time.deltaTime;
+			if (benchFrames >= 100) {
+				benchFpsSum += 1f / Time.deltaTime;
 			}
-			if (benchQt == 200) {
-				if ((benchQt1 / 100f) < 29f) {
+			if (benchFrames == 200) {
+				if ((benchFpsSum / 100f) < 29f) {
 					PlayerPrefs.SetInt ("GraphicsCh", 1);		
 					SceneManager.LoadScene ("menu");	
 				}

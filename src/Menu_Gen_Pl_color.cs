@@ -74,12 +74,9 @@ public class Menu_Gen_Pl_color : MonoBehaviour {
 
 	void Awake () {
 
-		float resy = Screen.height;
+		float newWidth = Screen.height / 1.6f;
 
-        float resx = resy / 1.6f;
-
-
-		PlayerCam.GetComponent<Camera>().pixelRect = new Rect((Screen.width - resx) * 0.5f, 0, resx, Screen.height);
+		PlayerCam.GetComponent<Camera>().pixelRect = new Rect((Screen.width - newWidth) * 0.5f, 0, newWidth, Screen.height);
 
 		if (PlayerPrefs.GetInt ("GraphicsCh") == 0) {
 			PlayerCam.GetComponent<Camera>().renderingPath = RenderingPath.Forward;
@@ -131,7 +128,7 @@ public class Menu_Gen_Pl_color : MonoBehaviour {
 
 		soundOnOff.GetComponent<Button>().onClick.AddListener(SoundOnOff);
 		musicOnOff.GetComponent<Button>().onClick.AddListener(MusicOnOff);
-		soundSetingsButon.GetComponent<Button>().onClick.AddListener(IntelProper);
+		soundSetingsButon.GetComponent<Button>().onClick.AddListener(SoundSettings);
 		backX.GetComponent<Button>().onClick.AddListener(MainMenu);
 		backXSound.GetComponent<Button>().onClick.AddListener(OtherMenu);
 
@@ -379,7 +376,7 @@ public class Menu_Gen_Pl_color : MonoBehaviour {
 		}
 	}
 
-	void IntelProper() {
+	void SoundSettings() {
 		otherMenu.SetActive (false);
 		soundSetings.SetActive (true);
 		if (PlayerPrefs.GetInt ("SoundOff") == 0) {
@@ -439,11 +436,9 @@ public class Menu_Gen_Pl_color : MonoBehaviour {
 
 		if (resolution != Screen.height * Screen.width) {
 
-			float resy = Screen.height;
+			float newWidth = Screen.height / 1.6f;
 
-	        float resx = resy / 1.6f;
-
-			PlayerCam.GetComponent<Camera>().pixelRect = new Rect((Screen.width - resx) * 0.5f, 0, resx, Screen.height);
+			PlayerCam.GetComponent<Camera>().pixelRect = new Rect((Screen.width - newWidth) * 0.5f, 0, newWidth, Screen.height);
 
 
 			resolution = Screen.height * Screen.width;

@@ -79,7 +79,7 @@ public class Menu_Gen_Pl_wb : MonoBehaviour {
         randColor.GetComponent<Button>().onClick.AddListener(RandColor);
         soundOnOff.GetComponent<Button>().onClick.AddListener(SoundOnOff);
         musicOnOff.GetComponent<Button>().onClick.AddListener(MusicOnOff);
-        soundSetingsButon.GetComponent<Button>().onClick.AddListener(IntelProper);
+        soundSetingsButon.GetComponent<Button>().onClick.AddListener(SoundSettings);
         backX.GetComponent<Button>().onClick.AddListener(MainMenu);
         backXSound.GetComponent<Button>().onClick.AddListener(OtherMenu);
 
@@ -387,7 +387,7 @@ public class Menu_Gen_Pl_wb : MonoBehaviour {
         }
     }
 
-    void IntelProper()
+    void SoundSettings()
     {
         otherMenu.SetActive(false);
         soundSetings.SetActive(true);
