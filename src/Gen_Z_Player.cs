@@ -95,7 +95,7 @@ public class Gen_Z_Player : MonoBehaviour {
     private float resolution;
     private bool audchange;
     private Transform tr;
-    private Transform tr1;
+    private Transform sphereTransform;
 
 
 
@@ -135,7 +135,7 @@ public class Gen_Z_Player : MonoBehaviour {
     void Start () 
     {
         tr = transform;
-        tr1 = SphereFX.transform;
+        sphereTransform = SphereFX.transform;
 
         qtStart = PlayerPrefs.GetInt("qtStart");
         qtStart += 1;
@@ -377,7 +377,7 @@ public class Gen_Z_Player : MonoBehaviour {
         {
             rbSprehe.MovePosition(tr.position + tr.forward * forwardStep);
 
-            tr1.Rotate(Vector3.right * rotCof);
+            sphereTransform.Rotate(Vector3.right * rotCof);
         }
 
     }

@@ -130,7 +130,7 @@ public class Gen_Z_Player_color : MonoBehaviour {
 
 	Transform tr;
 
-	Transform tr1;
+	Transform sphereTransform;
 
 	Color ranCol;
 
@@ -172,7 +172,7 @@ public class Gen_Z_Player_color : MonoBehaviour {
 	void Start ()
 	{
 		tr = GetComponent<Transform>();
-		tr1 = SphereFX.GetComponent<Transform>();
+		sphereTransform = SphereFX.GetComponent<Transform>();
 		qtStart = PlayerPrefs.GetInt ("qtStart");
 		qtStart = qtStart + 1;
 		PlayerPrefs.SetInt ("qtStart", qtStart);
@@ -330,7 +330,7 @@ public class Gen_Z_Player_color : MonoBehaviour {
 
 		if (!deadBl && startDvig) {
 			rbSprehe.MovePosition(tr.position + tr.forward*forwardStep);
-			tr1.Rotate(Vector3.right * rotCof);
+			sphereTransform.Rotate(Vector3.right * rotCof);
 		}
 	}
 

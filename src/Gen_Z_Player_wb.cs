@@ -38,7 +38,7 @@ public class Gen_Z_Player_wb : MonoBehaviour
 
     private Rigidbody 				rbSprehe;
 	private Transform 				tr;
-	private Transform 				tr1;
+	private Transform 				sphereTransform;
 	private float 					rotCof = 2f;
 	private float 					rotateX;
     private float 					posXPr;
@@ -100,7 +100,7 @@ public class Gen_Z_Player_wb : MonoBehaviour
     private void Start ()
 	{
         tr = transform;
-        tr1 = SphereFX.transform;
+        sphereTransform = SphereFX.transform;
         qtStart = PlayerPrefs.GetInt("qtStart");
         qtStart++;
         PlayerPrefs.SetInt("qtStart", qtStart);
@@ -258,7 +258,7 @@ public class Gen_Z_Player_wb : MonoBehaviour
 		if(!deadBl && startDvig)
 		{
 			rbSprehe.MovePosition(tr.position + (tr.forward * moveSpeed));
-			tr1.Rotate (Vector3.right * rotCof);
+			sphereTransform.Rotate (Vector3.right * rotCof);
 		}
 	}
 
